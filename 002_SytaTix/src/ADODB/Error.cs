@@ -1,0 +1,25 @@
+namespace ADODB
+{
+    /// <summary>
+    /// COM interop view of the ADODB Error object, embedded by type identity; only Description is
+    /// declared.
+    /// </summary>
+    [System.Runtime.InteropServices.TypeIdentifier]
+    [System.Runtime.InteropServices.ComImport]
+    [System.Reflection.DefaultMember("Description")]
+    [System.Runtime.InteropServices.Guid("00000500-0000-0010-8000-00AA006D2EA4")]
+    public interface Error
+    {
+        /// <summary>
+        /// DispId 0 makes Description the default member, matching DefaultMember above.
+        /// </summary>
+        [System.Runtime.InteropServices.DispId(0)]
+        string Description
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispId(0)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+    }
+}
