@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
-using System.Windows.Threading;
 using KS.Common;
 using Un4seen.Bass;
 using Un4seen.Bass.Misc;
@@ -77,7 +76,7 @@ namespace SytaTix
             }
         }
 
-        private readonly DispatcherTimer positionTimer = new DispatcherTimer(DispatcherPriority.ApplicationIdle);
+        private readonly System.Windows.Forms.Timer positionTimer = new System.Windows.Forms.Timer();
         private readonly int maxFFT = (int)BASSData.BASS_DATA_FFT4096;
         private int m_SampleFrequency = 44100;
         private float m_LastVolume = 1.0f;
@@ -583,7 +582,7 @@ namespace SytaTix
 
         private void Initialize()
         {
-            positionTimer.Interval = TimeSpan.FromMilliseconds(500);
+            positionTimer.Interval = 500;
             positionTimer.Tick += new EventHandler(positionTimer_Tick);
 
             IsPlaying = false;
@@ -602,7 +601,7 @@ namespace SytaTix
             m_Initialized = false;
 
             // For any other player the engine stays uninitialized.
-            if (Program.Project.Player != AvailablePlayers.Bass)
+            if (Program.Project.Player != clsProject.enuPlayers.Internal)
                 return;
 
             m_DeviceID = -1;

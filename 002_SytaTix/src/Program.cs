@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using DriveInfo = KS.Common.DriveInfo;
 using System.Windows.Forms;
 using System.Threading;
 using System.Data.OleDb;

@@ -171,7 +171,7 @@ namespace SytaTix
 			try {
 				ID3.Read(Filename);
 			} catch (System.Exception Ex) {
-                modGlobal.ErrMsgBox(string.Format(Properties.Resources.ErrorReadingTags, Ex.Message));
+                Program.ErrMsgBox(string.Format(Properties.Resources.ErrorReadingTags, Ex.Message));
 				return false;
 			}
 			ID3ParsedOK = true;
@@ -200,7 +200,7 @@ namespace SytaTix
 				ShowID3Tags("V2");
 			} else {
 				chkSaveID3V1.Checked = true;
-				chkSaveID3V2.Checked = (modGlobal.Project.ReadID3Version == "V2");
+				chkSaveID3V2.Checked = (Program.Project.ReadID3Version == "V2");
 			}
 			bDirty = false;
 			SetV2();
@@ -290,7 +290,7 @@ namespace SytaTix
 						txtCopyright.Text = ((HundredMilesSoftware.UltraID3Lib.ID3CopyrightMessageFrame)Frame).CopyrightMessage;
 					break;
 				default:
-					modGlobal.ErrMsgBox ("Invalid Tag Version.");
+					Program.ErrMsgBox ("Invalid Tag Version.");
 					break;
 			}
 			bDirty = false;
@@ -380,7 +380,7 @@ namespace SytaTix
 				try {
 					System.Diagnostics.Process.Start(URL);
 				} catch (System.Exception Ex) {
-					modGlobal.ErrMsgBox(Ex.Message);
+					Program.ErrMsgBox(Ex.Message);
 				}
 			}
 		}
@@ -391,7 +391,7 @@ namespace SytaTix
 			// Only a close from outside the dialog's buttons asks to save. If Yes is chosen and
 			// saving fails, the form stays open.
 			if (!bClosedByButton && e.CloseReason == CloseReason.UserClosing && this.IsDirty()) {
-				switch (modGlobal.QuestionMsgBox(Properties.Resources.EditQuerySaveChanges)) {
+				switch (Program.QuestionMsgBox(Properties.Resources.EditQuerySaveChanges)) {
 					case DialogResult.No:
 						break;
 					case DialogResult.Yes:
@@ -409,13 +409,13 @@ namespace SytaTix
 			if (!IsDirty()) return true;
 			bChanged = true;
 			if (!bMulti) {
-                modGlobal.CursorWait();
+                Program.CursorWait();
 				bool RC = UpdateTags();
-                modGlobal.CursorDefault();
+                Program.CursorDefault();
 				return RC;
 			} else {
 				ProgressBar1.Visible = true;
-                modGlobal.CursorWait();
+                Program.CursorWait();
 				int Position = 0;
 				// Each file is reread into the same tag object, so only the ticked fields are
 				// overwritten and every other field keeps that file's own value. The loop stops at
@@ -424,13 +424,13 @@ namespace SytaTix
 					try {
 						ID3.Read(Filename);
 					} catch (System.Exception Ex) {
-						modGlobal.CursorDefault();
+						Program.CursorDefault();
 						ProgressBar1.Visible = false;
-                        modGlobal.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag, Filename, Ex.Message));
+                        Program.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag, Filename, Ex.Message));
 						return false;
 					}
 					if (!UpdateTags()) {
-                        modGlobal.CursorDefault();
+                        Program.CursorDefault();
 						return false;
 					}
 					++Position;
@@ -438,7 +438,7 @@ namespace SytaTix
 					ProgressBar1.Value = Position*100/pFilename.Length;
 					ProgressBar1.Update();
 				}
-                modGlobal.CursorDefault();
+                Program.CursorDefault();
 				return true;
 			}
 		}
@@ -459,7 +459,7 @@ namespace SytaTix
 			try {
 				ID3.Write();
 			} catch(System.Exception Ex) {
-				modGlobal.ErrMsgBox(Ex.Message);
+				Program.ErrMsgBox(Ex.Message);
 				return false;
 			}
 			return true;
@@ -575,7 +575,7 @@ namespace SytaTix
 			// An empty track is allowed. Otherwise the track must be numeric.
 			if (txtTrack.Text.Trim()!="") {
 				if (!Strings.IsNumeric(txtTrack.Text.Trim())) {
-                    modGlobal.ErrMsgBox(Properties.Resources.EditValidateTrack);
+                    Program.ErrMsgBox(Properties.Resources.EditValidateTrack);
 					txtTrack.Focus();
 					return false;
 				}
@@ -584,7 +584,7 @@ namespace SytaTix
 			// && binds tighter than ||. An empty year passes, and anything else must be exactly
 			// four digits, so "98" and "19a8" are rejected.
 			if (Year.Length!=0 && Year.Length!=4 || Year.Length!=0 && !Strings.IsNumeric(Year)) {
-                modGlobal.ErrMsgBox(Properties.Resources.EditValidateYear);
+                Program.ErrMsgBox(Properties.Resources.EditValidateYear);
 				txtYear.Focus();
 				return false;
 			}

@@ -292,7 +292,7 @@ namespace SytaTix
 			}
 			catch (Exception ex)
 			{
-				modGlobal.ErrMsgBox(string.Format(Properties.Resources.ErrorReadingTags, ex.Message));
+				Program.ErrMsgBox(string.Format(Properties.Resources.ErrorReadingTags, ex.Message));
 				bool result = false;
 				return result;
 			}
@@ -390,7 +390,7 @@ namespace SytaTix
 				}
 				catch (Exception ex)
 				{
-					modGlobal.ErrMsgBox(ex.Message);
+					Program.ErrMsgBox(ex.Message);
 				}
 			}
 		}
@@ -407,7 +407,7 @@ namespace SytaTix
 			// the changes. Cancel keeps the form open.
 			if (!this.bClosedByButton && e.CloseReason == CloseReason.UserClosing && this.IsDirty())
 			{
-				switch (modGlobal.QuestionMsgBox(Properties.Resources.EditQuerySaveChanges))
+				switch (Program.QuestionMsgBox(Properties.Resources.EditQuerySaveChanges))
 				{
 				case DialogResult.Yes:
 					if (!this.SaveChanges())
@@ -437,13 +437,13 @@ namespace SytaTix
 			bool result;
 			if (!this.bMulti)
 			{
-				modGlobal.CursorWait();
+				Program.CursorWait();
 				result = this.UpdateTags();
-				modGlobal.CursorDefault();
+				Program.CursorDefault();
 				return result;
 			}
 			this.ProgressBar1.Visible = true;
-			modGlobal.CursorWait();
+			Program.CursorWait();
 			checked
 			{
 				int num = 0;
@@ -460,15 +460,15 @@ namespace SytaTix
 					}
 					catch (Exception ex)
 					{
-						modGlobal.CursorDefault();
+						Program.CursorDefault();
 						this.ProgressBar1.Visible = false;
-						modGlobal.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag, oggfile, ex.Message));
+						Program.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag, oggfile, ex.Message));
 						result = false;
 						return result;
 					}
 					if (!this.UpdateTags())
 					{
-						modGlobal.CursorDefault();
+						Program.CursorDefault();
 						result = false;
 						return result;
 					}
@@ -478,7 +478,7 @@ namespace SytaTix
 					this.ProgressBar1.Value = num * 100 / this.pFilename.Length;
 					this.ProgressBar1.Update();
 				}
-				modGlobal.CursorDefault();
+				Program.CursorDefault();
 				result = true;
 				return result;
 			}
@@ -493,7 +493,7 @@ namespace SytaTix
 			}
 			catch (Exception ex)
 			{
-				modGlobal.ErrMsgBox(ex.Message);
+				Program.ErrMsgBox(ex.Message);
 				bool result = false;
 				return result;
 			}
@@ -571,7 +571,7 @@ namespace SytaTix
 			// A blank track is allowed; otherwise it must be numeric.
 			if (this.txtTrack.Text.Trim() != "" && !Strings.IsNumeric(this.txtTrack.Text.Trim()))
 			{
-				modGlobal.ErrMsgBox(Properties.Resources.EditValidateTrack);
+				Program.ErrMsgBox(Properties.Resources.EditValidateTrack);
 				this.txtTrack.Focus();
 				return false;
 			}
@@ -582,7 +582,7 @@ namespace SytaTix
 				// example, "" and "1999" pass, while "99" and "19a9" fail.
 				if (((text.Length == 0 || text.Length != 4) && text.Length != 0) || (text.Length > 0 && !Strings.IsNumeric(text)))
 				{
-					modGlobal.ErrMsgBox(Properties.Resources.EditValidateYear);
+					Program.ErrMsgBox(Properties.Resources.EditValidateYear);
 					this.txtYear.Focus();
 					return false;
 				}

@@ -246,7 +246,7 @@ namespace SytaTix
             }
             catch (System.Exception ex)
             {
-                modGlobal.ErrMsgBox(string.Format(Properties.Resources.ErrorReadingTags,
+                Program.ErrMsgBox(string.Format(Properties.Resources.ErrorReadingTags,
                     ex.Message));
                 return false;
             }
@@ -330,7 +330,7 @@ namespace SytaTix
                 }
                 catch (System.Exception ex)
                 {
-                    modGlobal.ErrMsgBox(ex.Message);
+                    Program.ErrMsgBox(ex.Message);
                 }
             }
         }
@@ -347,7 +347,7 @@ namespace SytaTix
             e.CloseReason == System.Windows.Forms.CloseReason.UserClosing)
                 if (IsDirty())
                 {
-                    switch (modGlobal.QuestionMsgBox(Properties.Resources.EditQuerySaveChanges))
+                    switch (Program.QuestionMsgBox(Properties.Resources.EditQuerySaveChanges))
                     {
                         case System.Windows.Forms.DialogResult.Yes:
                             // If the save fails, the form stays open so the edits are not lost.
@@ -375,7 +375,7 @@ namespace SytaTix
 
             if (!bMulti)
             {
-                modGlobal.CursorWait();
+                Program.CursorWait();
                 try
                 {
                     WMV = new WMVReader();
@@ -383,19 +383,19 @@ namespace SytaTix
                 }
                 catch (System.Exception ex)
                 {
-                    modGlobal.CursorDefault();
-                    modGlobal.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag,
+                    Program.CursorDefault();
+                    Program.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag,
                         pFilename[0], ex.Message));
                     return false;
                 }
                 bool bRVal = UpdateTags();
                 WMV.Close();
-                modGlobal.CursorDefault();
+                Program.CursorDefault();
                 return bRVal;
             }
 
             ProgressBar1.Visible = true;
-            modGlobal.CursorWait();
+            Program.CursorWait();
             int i = 0;
 
             // Files are written one at a time. If one fails, the loop stops. Files written before
@@ -409,16 +409,16 @@ namespace SytaTix
                 }
                 catch (System.Exception ex)
                 {
-                    modGlobal.CursorDefault();
+                    Program.CursorDefault();
                     ProgressBar1.Visible = false;
-                    modGlobal.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag,
+                    Program.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag,
                         strFilename, ex.Message));
                     return false;
                 }
                 if (!UpdateTags())
                 {
                     WMV.Close();
-                    modGlobal.CursorDefault();
+                    Program.CursorDefault();
                     return false;
                 }
                 WMV.Close();
@@ -428,7 +428,7 @@ namespace SytaTix
                 ProgressBar1.Value = (i * 100) / (pFilename.Length);
                 ProgressBar1.Update();
             }
-            modGlobal.CursorDefault();
+            Program.CursorDefault();
 
             //Success!
             return true;
@@ -445,7 +445,7 @@ namespace SytaTix
             }
             catch (System.Exception ex)
             {
-                modGlobal.ErrMsgBox(ex.Message);
+                Program.ErrMsgBox(ex.Message);
                 return false;
             }
             return true;
@@ -492,7 +492,7 @@ namespace SytaTix
             // An empty track passes. Anything else must be numeric.
             if (txtTrack.Text.Trim() != "" && !Strings.IsNumeric(txtTrack.Text.Trim()))
             {
-                modGlobal.ErrMsgBox(Properties.Resources.EditValidateTrack);
+                Program.ErrMsgBox(Properties.Resources.EditValidateTrack);
                 txtTrack.Focus();
                 return false;
             }
@@ -503,7 +503,7 @@ namespace SytaTix
             if (strYear.Length != 0 && strYear.Length != 4 || strYear.Length != 0 &&
             !Strings.IsNumeric(strYear))
             {
-                modGlobal.ErrMsgBox(Properties.Resources.EditValidateYear);
+                Program.ErrMsgBox(Properties.Resources.EditValidateYear);
                 txtYear.Focus();
                 return false;
             }

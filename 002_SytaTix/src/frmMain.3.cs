@@ -4,6 +4,7 @@ using System.Data.OleDb;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using DriveInfo = KS.Common.DriveInfo;
 using System.Windows.Forms;
 
 using Janus.Windows.GridEX;

@@ -968,7 +968,7 @@ Repeat:
 		{
 			// Full-screen album art works only with the internal player and only when the menu
 			// option is checked.
-			if (Program.Project.Player != PlayerType.Internal)
+			if (Program.Project.Player != clsProject.enuPlayers.Internal)
 			{
 				return;
 			}

@@ -11,7 +11,6 @@ using Janus.Windows.UI.CommandBars;
 using Janus.Windows.UI.Tab;
 using taglib = TagLib;
 
-using MusicBeePlugin;
 using GridEXPopupMenu = Janus.Windows.GridEX.EditControls.GridEXPopupMenu;
 using Janus.Windows.GridEX;
 using Janus.Windows.EditControls;

@@ -9,8 +9,6 @@ using KS.ErrorHandler;
 using KS.FuzzyDupesNet;
 using KS.GridMain;
 using KS.VisualStyles;
-using Un4seen.Bass.AddOn.Enc;
-using Un4seen.Bass.AddOn.EncOpus;
 using Un4seen.Bass.AddOn.Mix;
 using WPFSoundVisualizationLib;
 

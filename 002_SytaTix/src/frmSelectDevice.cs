@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using DriveInfo = KS.Common.DriveInfo;
 using System.Windows.Forms;
 using KS.Common;
 

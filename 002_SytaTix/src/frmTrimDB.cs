@@ -150,7 +150,7 @@ namespace SytaTix
         {
             System.Data.OleDb.OleDbCommand myCmd1 = null;
             myCmd1 = new System.Data.OleDb.OleDbCommand();
-            myCmd1.Connection = modGlobal.DbConn;
+            myCmd1.Connection = Program.DbConn;
             myCmd1.CommandText = "delete from tracks where ID=" + ID.ToString();
             myCmd1.ExecuteNonQuery();
         }
@@ -162,7 +162,7 @@ namespace SytaTix
             try
             {
                 myCmd1 = new System.Data.OleDb.OleDbCommand();
-                myCmd1.Connection = modGlobal.DbConn;
+                myCmd1.Connection = Program.DbConn;
                 int iTotalCount = 0;
                 // The total is read first so progress can be shown as a percentage of all rows.
                 myCmd1.CommandText = "select count(ID) from Tracks";
@@ -183,11 +183,11 @@ namespace SytaTix
 
                     // Paths on removable disks are never removed, because their media may simply
                     // be absent.
-                    if (!modGlobal.Project.IsRemovableDiskPath(strFilePath))
+                    if (!Program.Project.IsRemovableDiskPath(strFilePath))
                     {
                         // Outside the music folders a row is deleted without checking the disk;
                         // inside them, only when the file is missing.
-                        if (!modGlobal.Project.IsInMP3Path(strFilePath))
+                        if (!Program.Project.IsInMP3Path(strFilePath))
                         {
                             DeleteRecord(iFileID);
                         }
@@ -220,7 +220,7 @@ namespace SytaTix
             }
             catch (Exception e)
             {
-                modGlobal.ErrMsgBox(e.Message);
+                Program.ErrMsgBox(e.Message);
                 // After an error the dialog stays open so the message is not lost with it.
                 return;
             }

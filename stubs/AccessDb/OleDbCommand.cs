@@ -1,0 +1,599 @@
+// Stand-in for the Access database engine (ACE OLE DB provider): commands, with the Jet SQL turned into SQLite SQL.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Text;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace System.Data.OleDb
+{
+    public sealed class OleDbCommand : DbCommand, ICloneable
+    {
+        private string mText = "";
+        private OleDbConnection mConn;
+        private OleDbTransaction mTx;
+        private readonly OleDbParameterCollection mParams = new OleDbParameterCollection();
+
+        public OleDbCommand()
+        {
+        }
+
+        public OleDbCommand(string cmdText) : this(cmdText, null)
+        {
+        }
+
+        public OleDbCommand(string cmdText, OleDbConnection connection)
+        {
+            mText = cmdText ?? "";
+            mConn = connection;
+        }
+
+        public OleDbCommand(string cmdText, OleDbConnection connection, OleDbTransaction transaction) : this(cmdText, connection)
+        {
+            mTx = transaction;
+        }
+
+        public override string CommandText { get { return mText; } set { mText = value ?? ""; } }
+        public override int CommandTimeout { get; set; } = 30;
+        public override CommandType CommandType { get; set; } = CommandType.Text;
+        public override bool DesignTimeVisible { get; set; } = true;
+        public override UpdateRowSource UpdatedRowSource { get; set; } = UpdateRowSource.Both;
+        public new OleDbConnection Connection { get { return mConn; } set { mConn = value; } }
+        protected override DbConnection DbConnection { get { return mConn; } set { mConn = (OleDbConnection)value; } }
+        public new OleDbParameterCollection Parameters { get { return mParams; } }
+        protected override DbParameterCollection DbParameterCollection { get { return mParams; } }
+        public new OleDbTransaction Transaction { get { return mTx; } set { mTx = value; } }
+        protected override DbTransaction DbTransaction { get { return mTx; } set { mTx = (OleDbTransaction)value; } }
+
+        public override void Cancel()
+        {
+        }
+
+        public override void Prepare()
+        {
+        }
+
+        public new OleDbParameter CreateParameter()
+        {
+            return new OleDbParameter();
+        }
+
+        protected override DbParameter CreateDbParameter()
+        {
+            return new OleDbParameter();
+        }
+
+        public object Clone()
+        {
+            var c = new OleDbCommand(mText, mConn, mTx) { CommandType = CommandType, CommandTimeout = CommandTimeout, UpdatedRowSource = UpdatedRowSource };
+            foreach (OleDbParameter p in mParams)
+            {
+                c.Parameters.Add((OleDbParameter)p.Clone());
+            }
+            return c;
+        }
+
+        // The SQLite command for this text; the ? and @name placeholders take the parameters in order.
+        private SqliteCommand Build()
+        {
+            if (mConn == null)
+            {
+                throw new InvalidOperationException("ExecuteReader: Connection property has not been initialized.");
+            }
+            SqliteConnection conn = mConn.Live();
+            int count;
+            string text = JetSql.Translate(mText, out count);
+            if (count > mParams.Count)
+            {
+                throw new OleDbException("No value given for one or more required parameters.");
+            }
+            var c = new SqliteCommand(text, conn);
+            if (mTx != null)
+            {
+                c.Transaction = mTx.mTx;
+            }
+            for (int i = 0; i < count; i++)
+            {
+                object v = mParams[i].Value;
+                c.Parameters.Add(new SqliteParameter("@p" + (i + 1)) { Value = v ?? DBNull.Value });
+            }
+            return c;
+        }
+
+        public override int ExecuteNonQuery()
+        {
+            try
+            {
+                Match m = JetSql.AlterColumn.Match(mText);
+                if (m.Success)
+                {
+                    JetSql.Rebuild(mConn.Live(), JetSql.Unquote(m.Groups[1].Value), JetSql.Unquote(m.Groups[2].Value), JetSql.DeclOf(m.Groups[3].Value));
+                    return 0;
+                }
+                using (SqliteCommand c = Build())
+                {
+                    return c.ExecuteNonQuery();
+                }
+            }
+            catch (SqliteException ex)
+            {
+                throw new OleDbException(ex.Message, ex);
+            }
+        }
+
+        public override object ExecuteScalar()
+        {
+            using (OleDbDataReader r = ExecuteReader())
+            {
+                return r.Read() ? r.GetValue(0) : null;
+            }
+        }
+
+        public new OleDbDataReader ExecuteReader()
+        {
+            return (OleDbDataReader)ExecuteDbDataReader(CommandBehavior.Default);
+        }
+
+        public new OleDbDataReader ExecuteReader(CommandBehavior behavior)
+        {
+            return (OleDbDataReader)ExecuteDbDataReader(behavior);
+        }
+
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            SqliteCommand c = Build();
+            try
+            {
+                return new OleDbDataReader(c.ExecuteReader(behavior), c);
+            }
+            catch (SqliteException ex)
+            {
+                c.Dispose();
+                throw new OleDbException(ex.Message, ex);
+            }
+        }
+    }
+
+    // Jet SQL and DDL as SQLite runs it.
+    internal static class JetSql
+    {
+        internal static readonly Regex AlterColumn = new Regex(@"^\s*ALTER\s+TABLE\s+(\[[^\]]+\]|\S+)\s+ALTER\s+COLUMN\s+(\[[^\]]+\]|\S+)\s+(.+?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex IgnoreNull = new Regex(@"^(\s*CREATE\s+(?:UNIQUE\s+)?INDEX\s+.+?\((.+)\))\s*WITH\s+IGNORE\s+NULL\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        internal static string Quote(string name)
+        {
+            return "[" + name + "]";
+        }
+
+        internal static string Unquote(string name)
+        {
+            return name.StartsWith("[") ? name.Substring(1, name.Length - 2) : name;
+        }
+
+        // SQLite declared type of an ADOX column or a Jet DDL type name.
+        internal static string DeclOf(ADOX.DataTypeEnum type, int size)
+        {
+            switch (type)
+            {
+                case ADOX.DataTypeEnum.adInteger: return "INT";
+                case ADOX.DataTypeEnum.adVarWChar: return "VARCHAR(" + (size > 0 ? size : 255) + ")";
+                case ADOX.DataTypeEnum.adLongVarWChar: return "MEMO";
+                case ADOX.DataTypeEnum.adBoolean: return "BOOLEAN";
+                default: return "DATETIME";
+            }
+        }
+
+        internal static string DeclOf(string jetType)
+        {
+            Match m = Regex.Match(jetType, @"^(?:TEXT|VARCHAR|CHAR)\s*\(\s*(\d+)\s*\)$", RegexOptions.IgnoreCase);
+            return m.Success ? "VARCHAR(" + m.Groups[1].Value + ")" : jetType;
+        }
+
+        // The OleDbType the ACE provider reports for a declared type; width is the text size, 0 for a memo.
+        internal static OleDbType TypeOf(string decl, out int width)
+        {
+            width = 0;
+            string d = decl.ToUpperInvariant();
+            Match m = Regex.Match(d, @"\(\s*(\d+)");
+            if (d.Contains("CHAR") || d.Contains("TEXT") || d == "MEMO")
+            {
+                width = m.Success ? int.Parse(m.Groups[1].Value) : 0;
+                return OleDbType.WChar;
+            }
+            if (d.Contains("INT"))
+            {
+                return OleDbType.Integer;
+            }
+            if (d.Contains("BOOL"))
+            {
+                return OleDbType.Boolean;
+            }
+            return d.Contains("DATE") ? OleDbType.Date : OleDbType.Variant;
+        }
+
+        // Placeholders become @p1..@pN (? is always a new one, a repeated @name is the same one), Now
+        // becomes the local time, @@IDENTITY the last AutoIncrement value, "text" a 'text' literal, and
+        // CREATE INDEX ... WITH IGNORE NULL a partial index.
+        internal static string Translate(string sql, out int count)
+        {
+            Match ix = IgnoreNull.Match(sql);
+            if (ix.Success)
+            {
+                var cond = new List<string>();
+                foreach (string col in ix.Groups[2].Value.Split(','))
+                {
+                    cond.Add(Regex.Replace(col, @"\s+(ASC|DESC)\s*$", "", RegexOptions.IgnoreCase).Trim() + " IS NOT NULL");
+                }
+                sql = ix.Groups[1].Value + " WHERE " + string.Join(" OR ", cond);
+            }
+            var sb = new StringBuilder(sql.Length + 16);
+            var names = new List<string>();
+            int i = 0;
+            while (i < sql.Length)
+            {
+                char ch = sql[i];
+                int j = i + 1;
+                if (ch == '\'' || ch == '"')
+                {
+                    var lit = new StringBuilder();
+                    while (j < sql.Length && (sql[j] != ch || (j + 1 < sql.Length && sql[j + 1] == ch)))
+                    {
+                        lit.Append(sql[j]);
+                        j += sql[j] == ch ? 2 : 1;
+                    }
+                    sb.Append('\'').Append(lit.ToString().Replace("'", "''")).Append('\'');
+                    j++;
+                }
+                else if (ch == '[')
+                {
+                    j = sql.IndexOf(']', i) + 1;
+                    if (j == 0)
+                    {
+                        j = sql.Length;
+                    }
+                    sb.Append(sql, i, j - i);
+                }
+                else if (ch == '?')
+                {
+                    names.Add(null);
+                    sb.Append("@p").Append(names.Count);
+                }
+                else if (ch == '@')
+                {
+                    while (j < sql.Length && (char.IsLetterOrDigit(sql[j]) || sql[j] == '_' || sql[j] == '@'))
+                    {
+                        j++;
+                    }
+                    string name = sql.Substring(i, j - i);
+                    if (name.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))
+                    {
+                        sb.Append("last_insert_rowid()");
+                    }
+                    else
+                    {
+                        int k = names.FindIndex(x => string.Equals(x, name, StringComparison.OrdinalIgnoreCase));
+                        if (k < 0)
+                        {
+                            names.Add(name);
+                            k = names.Count - 1;
+                        }
+                        sb.Append("@p").Append(k + 1);
+                    }
+                }
+                else if (char.IsLetter(ch) || ch == '_')
+                {
+                    while (j < sql.Length && (char.IsLetterOrDigit(sql[j]) || sql[j] == '_'))
+                    {
+                        j++;
+                    }
+                    string word = sql.Substring(i, j - i);
+                    if (word.Equals("Now", StringComparison.OrdinalIgnoreCase) && (i == 0 || sql[i - 1] != '.'))
+                    {
+                        Match p = Regex.Match(sql.Substring(j), @"^\s*\(\s*\)");
+                        j += p.Length;
+                        sb.Append("datetime('now','localtime')");
+                    }
+                    else
+                    {
+                        sb.Append(word);
+                    }
+                }
+                else
+                {
+                    sb.Append(ch);
+                }
+                i = j;
+            }
+            count = names.Count;
+            return sb.ToString();
+        }
+
+        // ALTER TABLE t ALTER COLUMN c type: SQLite cannot change a column, so the table is built anew
+        // with the new type, its rows, indexes and AutoIncrement counter carried over.
+        internal static void Rebuild(SqliteConnection c, string table, string column, string decl)
+        {
+            DataTable t = Rows(c, "SELECT type, sql FROM sqlite_master WHERE tbl_name=@p1 AND sql IS NOT NULL", table);
+            string create = null;
+            var indexes = new List<string>();
+            foreach (DataRow r in t.Rows)
+            {
+                if (r[0].ToString() == "table")
+                {
+                    create = r[1].ToString();
+                }
+                else
+                {
+                    indexes.Add(r[1].ToString());
+                }
+            }
+            if (create == null)
+            {
+                throw new OleDbException("The Microsoft Access database engine cannot find the input table or query '" + table + "'.");
+            }
+            Regex col = new Regex(@"(?<=[(,]\s*)(\[" + Regex.Escape(column) + @"\]|""" + Regex.Escape(column) + @"""|" + Regex.Escape(column) + @"\b)\s+\w+(\s*\(\s*\d+\s*\))?", RegexOptions.IgnoreCase);
+            if (!col.IsMatch(create))
+            {
+                throw new OleDbException("The field '" + column + "' does not exist in table '" + table + "'.");
+            }
+            create = col.Replace(create, "$1 " + decl, 1);
+            create = Regex.Replace(create, @"^\s*CREATE\s+TABLE\s+(\[[^\]]+\]|""[^""]+""|\S+?)\s*\(", "CREATE TABLE [~alter] (", RegexOptions.IgnoreCase);
+            DataTable seq = Rows(c, "SELECT seq FROM sqlite_sequence WHERE name=@p1", table);
+            Run(c, "SAVEPOINT alter_column", null);
+            try
+            {
+                Run(c, create, null);
+                Run(c, "INSERT INTO [~alter] SELECT * FROM " + Quote(table), null);
+                Run(c, "DROP TABLE " + Quote(table), null);
+                Run(c, "ALTER TABLE [~alter] RENAME TO " + Quote(table), null);
+                if (seq.Rows.Count > 0)
+                {
+                    Run(c, "DELETE FROM sqlite_sequence WHERE name=@p1", table);
+                    Run(c, "INSERT INTO sqlite_sequence (name, seq) VALUES (@p1, " + Convert.ToInt64(seq.Rows[0][0]) + ")", table);
+                }
+                foreach (string s in indexes)
+                {
+                    Run(c, s, null);
+                }
+                Run(c, "RELEASE alter_column", null);
+            }
+            catch
+            {
+                Run(c, "ROLLBACK TO alter_column", null);
+                Run(c, "RELEASE alter_column", null);
+                throw;
+            }
+        }
+
+        internal static void Run(SqliteConnection c, string sql, string p1)
+        {
+            using (var cmd = new SqliteCommand(sql, c))
+            {
+                if (p1 != null)
+                {
+                    cmd.Parameters.Add(new SqliteParameter("@p1") { Value = p1 });
+                }
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        private static DataTable Rows(SqliteConnection c, string sql, string p1)
+        {
+            using (var cmd = new SqliteCommand(sql, c))
+            {
+                cmd.Parameters.Add(new SqliteParameter("@p1") { Value = p1 });
+                using (var r = cmd.ExecuteReader())
+                {
+                    var t = new DataTable();
+                    t.Load(r);
+                    return t;
+                }
+            }
+        }
+    }
+
+    public enum OleDbType
+    {
+        BigInt = 20,
+        Boolean = 11,
+        Date = 7,
+        Double = 5,
+        Integer = 3,
+        LongVarWChar = 203,
+        VarWChar = 202,
+        Variant = 12,
+        WChar = 130
+    }
+
+    public sealed class OleDbParameter : DbParameter, ICloneable
+    {
+        private string mName = "";
+        private string mSource = "";
+        private object mValue;
+        private OleDbType mType = OleDbType.VarWChar;
+
+        public OleDbParameter()
+        {
+        }
+
+        public OleDbParameter(string name, object value)
+        {
+            mName = name ?? "";
+            Value = value;
+        }
+
+        public OleDbParameter(string name, OleDbType dataType)
+        {
+            mName = name ?? "";
+            mType = dataType;
+        }
+
+        public OleDbParameter(string name, OleDbType dataType, int size) : this(name, dataType)
+        {
+            Size = size;
+        }
+
+        public OleDbParameter(string name, OleDbType dataType, int size, string srcColumn) : this(name, dataType, size)
+        {
+            mSource = srcColumn ?? "";
+        }
+
+        public OleDbType OleDbType { get { return mType; } set { mType = value; } }
+        public override DbType DbType { get; set; } = DbType.String;
+        public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
+        public override bool IsNullable { get; set; }
+        public override string ParameterName { get { return mName; } set { mName = value ?? ""; } }
+        public override int Size { get; set; }
+        public override string SourceColumn { get { return mSource; } set { mSource = value ?? ""; } }
+        public override bool SourceColumnNullMapping { get; set; }
+        public override DataRowVersion SourceVersion { get; set; } = DataRowVersion.Current;
+
+        public override object Value
+        {
+            get { return mValue; }
+            set { mValue = value; }
+        }
+
+        public override void ResetDbType()
+        {
+            DbType = DbType.String;
+        }
+
+        public object Clone()
+        {
+            return new OleDbParameter(mName, mType, Size, mSource) { Value = mValue, Direction = Direction, IsNullable = IsNullable, SourceColumnNullMapping = SourceColumnNullMapping, SourceVersion = SourceVersion };
+        }
+
+        public override string ToString()
+        {
+            return mName;
+        }
+    }
+
+    public sealed class OleDbParameterCollection : DbParameterCollection
+    {
+        private readonly List<OleDbParameter> mList = new List<OleDbParameter>();
+
+        public override int Count { get { return mList.Count; } }
+        public override object SyncRoot { get { return ((ICollection)mList).SyncRoot; } }
+        public new OleDbParameter this[int index] { get { return mList[index]; } set { mList[index] = value; } }
+        public new OleDbParameter this[string name] { get { return mList[IndexOf(name)]; } set { mList[IndexOf(name)] = value; } }
+
+        public OleDbParameter Add(OleDbParameter value)
+        {
+            mList.Add(value);
+            return value;
+        }
+
+        public override int Add(object value)
+        {
+            mList.Add((OleDbParameter)value);
+            return mList.Count - 1;
+        }
+
+        public OleDbParameter Add(string name, OleDbType type)
+        {
+            return Add(new OleDbParameter(name, type));
+        }
+
+        public OleDbParameter Add(string name, OleDbType type, int size)
+        {
+            return Add(new OleDbParameter(name, type, size));
+        }
+
+        public OleDbParameter Add(string name, OleDbType type, int size, string sourceColumn)
+        {
+            return Add(new OleDbParameter(name, type, size, sourceColumn));
+        }
+
+        public OleDbParameter AddWithValue(string name, object value)
+        {
+            return Add(new OleDbParameter(name, value));
+        }
+
+        public override void AddRange(Array values)
+        {
+            foreach (object o in values)
+            {
+                Add(o);
+            }
+        }
+
+        public override void Clear()
+        {
+            mList.Clear();
+        }
+
+        public override bool Contains(object value)
+        {
+            return mList.Contains((OleDbParameter)value);
+        }
+
+        public override bool Contains(string value)
+        {
+            return IndexOf(value) >= 0;
+        }
+
+        public override void CopyTo(Array array, int index)
+        {
+            ((ICollection)mList).CopyTo(array, index);
+        }
+
+        public override IEnumerator GetEnumerator()
+        {
+            return mList.GetEnumerator();
+        }
+
+        public override int IndexOf(object value)
+        {
+            return mList.IndexOf((OleDbParameter)value);
+        }
+
+        public override int IndexOf(string parameterName)
+        {
+            return mList.FindIndex(p => string.Equals(p.ParameterName, parameterName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public override void Insert(int index, object value)
+        {
+            mList.Insert(index, (OleDbParameter)value);
+        }
+
+        public override void Remove(object value)
+        {
+            mList.Remove((OleDbParameter)value);
+        }
+
+        public override void RemoveAt(int index)
+        {
+            mList.RemoveAt(index);
+        }
+
+        public override void RemoveAt(string parameterName)
+        {
+            mList.RemoveAt(IndexOf(parameterName));
+        }
+
+        protected override DbParameter GetParameter(int index)
+        {
+            return mList[index];
+        }
+
+        protected override DbParameter GetParameter(string parameterName)
+        {
+            return mList[IndexOf(parameterName)];
+        }
+
+        protected override void SetParameter(int index, DbParameter value)
+        {
+            mList[index] = (OleDbParameter)value;
+        }
+
+        protected override void SetParameter(string parameterName, DbParameter value)
+        {
+            mList[IndexOf(parameterName)] = (OleDbParameter)value;
+        }
+    }
+}
