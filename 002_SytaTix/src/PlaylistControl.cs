@@ -138,7 +138,7 @@ namespace SytaTix
 
         public void PlayNextFile()
         {
-            int index = NextIndex(false);
+            int index = NextIndex(true);
             if (index < 0)
                 Player.StopSound();
             else
@@ -151,8 +151,7 @@ namespace SytaTix
         }
 
         /// <summary>
-        /// The file the engine should queue after the playing one: the same one when repeating one track,
-        /// "" at the end of the list.
+        /// The file the engine should queue after the playing one, "" at the end of the list.
         /// </summary>
         public string GetNextFileForMixer()
         {
@@ -245,14 +244,18 @@ namespace SytaTix
             return row.Cells[0].Value.SafeString();
         }
 
-        private int NextIndex(bool forMixer)
+        /// <summary>
+        /// The entry after the playing one: the same one when repeating one track (unless skipping a file
+        /// that does not open), the first after the last when repeating all, -1 at the end.
+        /// </summary>
+        private int NextIndex(bool repeatOne)
         {
             if (GRD.Rows.Count == 0)
                 return -1;
             if (!IsInList(m_Current))
                 return 0;
             PlayerControl.RepeatModes mode = Player.RepeatMode;
-            if (forMixer && mode == PlayerControl.RepeatModes.one)
+            if (repeatOne && mode == PlayerControl.RepeatModes.one)
                 return m_Current.Index;
             if (m_Current.Index + 1 < GRD.Rows.Count)
                 return m_Current.Index + 1;

@@ -16,7 +16,6 @@ namespace SytaTix
         {
             try
             {
-                Program.CursorWait();
                 using (OleDbConnection conn = new OleDbConnection(modDatabaseHelpers.GetAccessConnectionString(DBPath, 20)))
                 {
                     conn.Open();
@@ -30,10 +29,6 @@ namespace SytaTix
                 if (ShowErrors)
                     Program.ErrMsgBox(ex.Message);
                 return false;
-            }
-            finally
-            {
-                Program.CursorDefault();
             }
         }
     }

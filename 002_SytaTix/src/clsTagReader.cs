@@ -13,6 +13,12 @@ namespace SytaTix
     /// </summary>
     public class clsTagReader
     {
+        static clsTagReader()
+        {
+            // TagLibSharp 2.3.0 reads WXXX as a UserUrlLinkFrame (losing its fields): keep it an UnknownFrame, as the casts below expect.
+            TagLib.Id3v2.FrameFactory.AddFrameCreator((d, o, h, v) => h.FrameId == "WXXX" ? new TagLib.Id3v2.UnknownFrame(d.Mid(o, (int)(TagLib.Id3v2.FrameHeader.Size(v) + h.FrameSize)), v) : null);
+        }
+
         // Fields:
         private string pFileName = "";
         private long pFileSize;

@@ -45,9 +45,9 @@ namespace SytaTix
             this.lblTitle = new Label { Location = new Point(16, 16), AutoSize = true, Font = new Font(this.Font.FontFamily, 14f, FontStyle.Bold) };
             this.lblVersion = new Label { Location = new Point(18, 52), AutoSize = true };
             this.lblLicense = new Label { Location = new Point(18, 78), Size = new Size(380, 36) };
-            this.lnkWebsite = new LinkLabel { Location = new Point(18, 118), AutoSize = true };
+            this.lnkWebsite = new LinkLabel { Location = new Point(18, 118), AutoSize = true, TabIndex = 1 };
             this.lnkWebsite.LinkClicked += delegate { Program.OpenURL(lnkWebsite.Text); };
-            this.cmdOK = new Button { Text = "OK", Location = new Point(310, 150), Size = new Size(88, 26), DialogResult = DialogResult.OK };
+            this.cmdOK = new Button { Text = "OK", Location = new Point(310, 150), Size = new Size(88, 26), DialogResult = DialogResult.OK, TabIndex = 0 };
             this.AcceptButton = this.cmdOK;
             this.CancelButton = this.cmdOK;
             this.ClientSize = new Size(414, 190);

@@ -31,9 +31,9 @@ namespace SytaTix
         private void InitializeComponent()
         {
             this.lblMessage = new Label { Location = new Point(16, 16), Size = new Size(380, 60) };
-            this.cmdOrder = new Button { Text = "Order a license...", Location = new Point(164, 86), Size = new Size(138, 26) };
+            this.cmdOrder = new Button { Text = "Order a license...", Location = new Point(164, 86), Size = new Size(138, 26), TabIndex = 1 };
             this.cmdOrder.Click += delegate { Program.OpenURL(Properties.Resources.OrderURL); };
-            this.cmdClose = new Button { Text = "Close", Location = new Point(308, 86), Size = new Size(88, 26), DialogResult = DialogResult.Cancel };
+            this.cmdClose = new Button { Text = "Close", Location = new Point(308, 86), Size = new Size(88, 26), DialogResult = DialogResult.Cancel, TabIndex = 0 };
             this.AcceptButton = this.cmdClose;
             this.CancelButton = this.cmdClose;
             this.ClientSize = new Size(412, 126);

@@ -365,6 +365,35 @@ Repeat:
 
 		}
 
+		/// <summary>
+		/// Opens the tag editor for the first selected file's type, with every selected file of
+		/// that kind (several: multi-edit). Changed tags are read back into the catalogue.
+		/// </summary>
+		private void mnuEditTag_Click(object sender, CommandEventArgs e)
+		{
+			var files = new List<string>();
+			string kind = "";
+			foreach (GridEXSelectedItem item in GRD.GRD.SelectedItems)
+			{
+				if (item.RowType != RowType.Record) continue;
+				GridEXRow dr = item.GetRow();
+				string path = KS.Common.DriveInfo.GetFullPath(dr.Cells["Path"].Value.SafeString(), dr.Cells["Medium"].Value.SafeString());
+				string ext = Strings.GetExtension(path).ToLower();
+				string k = (ext == "mp3" || ext == "mp2") ? "mp3" : (ext == "ogg" || ext == "flac") ? "ogg" : (ext == "wma") ? "wma" : "";
+				if (path == "" || k == "" || (kind != "" && k != kind)) continue;
+				kind = k;
+				files.Add(path);
+			}
+			if (files.Count == 0) return;
+			EditBase frm = (kind == "mp3") ? new frmEditMP3() : (kind == "ogg") ? (EditBase)new frmEditOgg() : new frmEditWMA();
+			VisualStyleManager1.AddControl(frm, true);
+			frm.pFilename = files.ToArray();
+			frm.ShowDialog(this);
+			bool changed = frm.bChanged;
+			frm.Dispose();
+			if (changed) mnuRequeryTag_Click(sender, e);
+		}
+
 		private void mnuPrintCDLabel_Click(object sender, CommandEventArgs e)
 		{
 			string drive="";

@@ -127,9 +127,13 @@ namespace SytaTix
 
         private void cmdMP3SearchPath_Click(object sender, EventArgs e)
         {
-            string path = new BrowseForFolder().browseDialog("Select the folder with your music files:", this);
-            if (!string.IsNullOrEmpty(path))
-                txtMP3SearchPath.Text = path;
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+            {
+                dlg.Description = "Select the folder with your music files:";
+                dlg.SelectedPath = txtMP3SearchPath.Text;
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                    txtMP3SearchPath.Text = dlg.SelectedPath;
+            }
         }
 
         private void BrowseProgram(TextBox txt)

@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public sealed class OleDbCommand : DbCommand, ICloneable
+    public sealed class OleDbCommand : DbCommand
     {
         private string mText = "";
         private OleDbConnection mConn;
@@ -21,19 +21,10 @@ namespace System.Data.OleDb
         {
         }
 
-        public OleDbCommand(string cmdText) : this(cmdText, null)
-        {
-        }
-
         public OleDbCommand(string cmdText, OleDbConnection connection)
         {
             mText = cmdText ?? "";
             mConn = connection;
-        }
-
-        public OleDbCommand(string cmdText, OleDbConnection connection, OleDbTransaction transaction) : this(cmdText, connection)
-        {
-            mTx = transaction;
         }
 
         public override string CommandText { get { return mText; } set { mText = value ?? ""; } }
@@ -64,16 +55,6 @@ namespace System.Data.OleDb
         protected override DbParameter CreateDbParameter()
         {
             return new OleDbParameter();
-        }
-
-        public object Clone()
-        {
-            var c = new OleDbCommand(mText, mConn, mTx) { CommandType = CommandType, CommandTimeout = CommandTimeout, UpdatedRowSource = UpdatedRowSource };
-            foreach (OleDbParameter p in mParams)
-            {
-                c.Parameters.Add((OleDbParameter)p.Clone());
-            }
-            return c;
         }
 
         // The SQLite command for this text; the ? and @name placeholders take the parameters in order.
@@ -407,7 +388,7 @@ namespace System.Data.OleDb
         WChar = 130
     }
 
-    public sealed class OleDbParameter : DbParameter, ICloneable
+    public sealed class OleDbParameter : DbParameter
     {
         private string mName = "";
         private string mSource = "";
@@ -435,11 +416,6 @@ namespace System.Data.OleDb
             Size = size;
         }
 
-        public OleDbParameter(string name, OleDbType dataType, int size, string srcColumn) : this(name, dataType, size)
-        {
-            mSource = srcColumn ?? "";
-        }
-
         public OleDbType OleDbType { get { return mType; } set { mType = value; } }
         public override DbType DbType { get; set; } = DbType.String;
         public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
@@ -459,11 +435,6 @@ namespace System.Data.OleDb
         public override void ResetDbType()
         {
             DbType = DbType.String;
-        }
-
-        public object Clone()
-        {
-            return new OleDbParameter(mName, mType, Size, mSource) { Value = mValue, Direction = Direction, IsNullable = IsNullable, SourceColumnNullMapping = SourceColumnNullMapping, SourceVersion = SourceVersion };
         }
 
         public override string ToString()
@@ -501,11 +472,6 @@ namespace System.Data.OleDb
         public OleDbParameter Add(string name, OleDbType type, int size)
         {
             return Add(new OleDbParameter(name, type, size));
-        }
-
-        public OleDbParameter Add(string name, OleDbType type, int size, string sourceColumn)
-        {
-            return Add(new OleDbParameter(name, type, size, sourceColumn));
         }
 
         public OleDbParameter AddWithValue(string name, object value)

@@ -804,5 +804,41 @@ namespace SytaTix.Properties {
                 return ResourceManager.GetString("WeltadexSoftwareWebsite", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete all tracks of the medium "{0}" from the database?.
+        /// </summary>
+        internal static string DeleteMediumQuestion {
+            get {
+                return ResourceManager.GetString("DeleteMediumQuestion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file {0} is write-protected: the tags can't be saved..
+        /// </summary>
+        internal static string EditFileReadOnly {
+            get {
+                return ResourceManager.GetString("EditFileReadOnly", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reading files: {0} of {1} ({2} errors).
+        /// </summary>
+        internal static string ReadFilesReading {
+            get {
+                return ResourceManager.GetString("ReadFilesReading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Searching for files: {0} found.
+        /// </summary>
+        internal static string ReadFilesSearching {
+            get {
+                return ResourceManager.GetString("ReadFilesSearching", resourceCulture);
+            }
+        }
     }
 }

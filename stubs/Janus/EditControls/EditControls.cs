@@ -127,6 +127,8 @@ namespace Janus.Windows.EditControls
 
     public class UIComboBox : ComboBox
     {
+        private bool mTyped;
+
         public UIComboBox()
         {
             Items = new UIComboBoxItemCollection(base.Items);
@@ -148,13 +150,32 @@ namespace Janus.Windows.EditControls
             set { DropDownStyle = value == ComboStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
         }
 
-        public bool AutoComplete
+        // Type-ahead: a typed prefix is completed with the first matching item, the rest selected.
+        public bool AutoComplete { get; set; }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            get { return AutoCompleteMode != AutoCompleteMode.None; }
-            set
+            base.OnKeyPress(e);
+            mTyped = AutoComplete && !char.IsControl(e.KeyChar);
+        }
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!mTyped)
             {
-                AutoCompleteSource = AutoCompleteSource.ListItems;
-                AutoCompleteMode = value ? AutoCompleteMode.Append : AutoCompleteMode.None;
+                return;
+            }
+            mTyped = false;
+            string typed = Text;
+            foreach (UIComboBoxItem i in base.Items)
+            {
+                if (typed.Length > 0 && i.Text.Length > typed.Length && i.Text.StartsWith(typed, System.StringComparison.CurrentCultureIgnoreCase))
+                {
+                    Text = typed + i.Text.Substring(typed.Length);
+                    Select(typed.Length, Text.Length - typed.Length);
+                    return;
+                }
             }
         }
 

@@ -26,6 +26,8 @@ namespace Janus.Windows.GridEX
         private Rectangle mDragBox = Rectangle.Empty;
         private MouseEventArgs mPendingDown;
         private bool mDownOnGlyph;
+        private int mShownOffset;
+        private bool mApplying;
 
         public event RowLoadEventHandler FormattingRow;
         public event RowDragEventHandler RowDrag;
@@ -109,9 +111,10 @@ namespace Janus.Windows.GridEX
             }
         }
 
+        // 1 while the filter row is shown as the first grid row.
         private int FilterOffset
         {
-            get { return mFilterMode == FilterMode.Automatic ? 1 : 0; }
+            get { return mShownOffset; }
         }
 
         // Number of visible rows (group headers included, filter row not).
@@ -182,17 +185,73 @@ namespace Janus.Windows.GridEX
             foreach (DataColumn dc in mTable.Columns)
             {
                 DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
-                c.Name = dc.ColumnName;
-                c.HeaderText = dc.Caption;
                 c.SortMode = DataGridViewColumnSortMode.Programmatic;
                 c.ValueType = typeof(string);
-                GridEXColumn gc = new GridEXColumn(dc.ColumnName, dc.DataType, c);
-                c.Tag = gc;
                 Columns.Add(c);
-                t.Columns.Add(gc);
+                t.Columns.Add(new GridEXColumn(t, dc.ColumnName, dc.DataType));
             }
             mRoot = t;
+            ApplyColumns();
             Rebuild();
+        }
+
+        // Shows each column in the grid column (slot) of its Position.
+        internal void ApplyColumns()
+        {
+            if (mRoot == null)
+            {
+                return;
+            }
+            foreach (GridEXColumn c in mRoot.Columns)
+            {
+                ApplyColumn(c);
+            }
+            SetSortGlyphs();
+            Invalidate();
+        }
+
+        internal void ApplyColumn(GridEXColumn c)
+        {
+            int i = c.Position;
+            if (mRoot == null || i < 0 || i >= ColumnCount)
+            {
+                return;
+            }
+            mApplying = true;
+            DataGridViewColumn slot = Columns[i];
+            slot.Tag = c;
+            slot.Name = c.Key;
+            slot.HeaderText = c.Caption;
+            slot.Width = c.Width;
+            slot.Visible = c.Visible;
+            mApplying = false;
+            InvalidateColumn(i);
+        }
+
+        private void SetSortGlyphs()
+        {
+            foreach (DataGridViewColumn c in Columns)
+            {
+                System.Windows.Forms.SortOrder glyph = System.Windows.Forms.SortOrder.None;
+                foreach (GridEXSortKey k in mRoot.SortKeys)
+                {
+                    if (k.Column == c.Tag)
+                    {
+                        glyph = k.SortOrder == Janus.Windows.GridEX.SortOrder.Ascending ? System.Windows.Forms.SortOrder.Ascending : System.Windows.Forms.SortOrder.Descending;
+                    }
+                }
+                c.HeaderCell.SortGlyphDirection = glyph;
+            }
+        }
+
+        protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
+        {
+            GridEXColumn c = e.Column.Tag as GridEXColumn;
+            if (!mApplying && c != null)
+            {
+                c.SetWidth(e.Column.Width);
+            }
+            base.OnColumnWidthChanged(e);
         }
 
         // Re-reads the rows of the bound table, keeping columns, sort keys, groups and filter.
@@ -265,6 +324,29 @@ namespace Janus.Windows.GridEX
                 }
             }
             return l.ToArray();
+        }
+
+        internal GridEXRow[] ChildRecords(GridEXRow header)
+        {
+            List<GridEXRow> l = new List<GridEXRow>();
+            for (int i = mTree.IndexOf(header) + 1; i > 0 && i < mTree.Count && mTree[i].mLevel > header.mLevel; i++)
+            {
+                if (mTree[i].RowType == RowType.Record)
+                {
+                    l.Add(mTree[i]);
+                }
+            }
+            return l.ToArray();
+        }
+
+        // Raises FormattingRow again for the row and redraws it.
+        public void RefreshRow(GridEXRow row)
+        {
+            row.mFormatted = false;
+            if (row.mIndex >= 0)
+            {
+                InvalidateRow(row.mIndex + FilterOffset);
+            }
         }
 
         // Makes the first matching record from startRow on (direction 1 or -1) current, expanding its groups.
@@ -395,20 +477,33 @@ namespace Janus.Windows.GridEX
             {
                 return false;
             }
-            int col = CurrentCellAddress.X;
-            if (col < 0 || !Columns[col].Visible)
+            int col = CurrentColumn();
+            if (col < 0)
             {
-                DataGridViewColumn c = Columns.GetFirstColumn(DataGridViewElementStates.Visible);
-                if (c == null)
-                {
-                    return false;
-                }
-                col = c.Index;
+                return false;
             }
             CurrentCell = this[col, index + FilterOffset];
             ClearSelection();
             Rows[index + FilterOffset].Selected = true;
             return true;
+        }
+
+        // The current column, else the first visible one.
+        private int CurrentColumn()
+        {
+            int col = CurrentCellAddress.X;
+            if (col >= 0 && Columns[col].Visible)
+            {
+                return col;
+            }
+            foreach (DataGridViewColumn c in Columns)
+            {
+                if (c.Visible)
+                {
+                    return c.Index;
+                }
+            }
+            return -1;
         }
 
         private GridEXRow DisplayRow(int rowIndex)
@@ -481,36 +576,39 @@ namespace Janus.Windows.GridEX
             }
             if (keys.Count > 0)
             {
-                Dictionary<GridEXRow, int> order = new Dictionary<GridEXRow, int>(recs.Count);
+                // The key values are read once per record, then an index array is sorted (stable by index).
+                DataColumn[] cols = keys.ConvertAll(k => mTable.Columns[k.Key.Key]).ToArray();
+                object[][] vals = new object[recs.Count][];
+                int[] idx = new int[recs.Count];
                 for (int i = 0; i < recs.Count; i++)
                 {
-                    order[recs[i]] = i;
-                }
-                recs.Sort((a, b) =>
-                {
-                    foreach (KeyValuePair<GridEXColumn, SortOrder> k in keys)
+                    idx[i] = i;
+                    vals[i] = new object[cols.Length];
+                    for (int j = 0; j < cols.Length; j++)
                     {
-                        int c = CompareValues(a.DataRow[k.Key.Key], b.DataRow[k.Key.Key]);
+                        vals[i][j] = recs[i].DataRow[cols[j]];
+                    }
+                }
+                Array.Sort(idx, (a, b) =>
+                {
+                    for (int j = 0; j < cols.Length; j++)
+                    {
+                        int c = CompareValues(vals[a][j], vals[b][j]);
                         if (c != 0)
                         {
-                            return k.Value == Janus.Windows.GridEX.SortOrder.Descending ? -c : c;
+                            return keys[j].Value == Janus.Windows.GridEX.SortOrder.Descending ? -c : c;
                         }
                     }
-                    return order[a] - order[b];
+                    return a - b;
                 });
-            }
-            foreach (DataGridViewColumn c in Columns)
-            {
-                System.Windows.Forms.SortOrder glyph = System.Windows.Forms.SortOrder.None;
-                foreach (GridEXSortKey k in mRoot.SortKeys)
+                List<GridEXRow> sorted = new List<GridEXRow>(recs.Count);
+                foreach (int i in idx)
                 {
-                    if (k.Column.mCol == c)
-                    {
-                        glyph = k.SortOrder == Janus.Windows.GridEX.SortOrder.Ascending ? System.Windows.Forms.SortOrder.Ascending : System.Windows.Forms.SortOrder.Descending;
-                    }
+                    sorted.Add(recs[i]);
                 }
-                c.HeaderCell.SortGlyphDirection = glyph;
+                recs = sorted;
             }
+            SetSortGlyphs();
             BuildLevel(recs, 0, recs.Count, 0, null, "");
             RefreshDisplay();
         }
@@ -598,6 +696,11 @@ namespace Janus.Windows.GridEX
                 r.mIndex = -1;
             }
             mDisplay.Clear();
+            if (mShownOffset != (mFilterMode == FilterMode.Automatic ? 1 : 0))
+            {
+                mShownOffset = 1 - mShownOffset;
+                Rows.Clear();
+            }
             foreach (GridEXRow r in mTree)
             {
                 if (r.mParent == null || (r.mParent.mIndex >= 0 && r.mParent.Expanded))
@@ -620,17 +723,13 @@ namespace Janus.Windows.GridEX
             {
                 if (n < base.RowCount)
                 {
-                    CurrentCell = null;
+                    Rows.Clear();
                 }
                 base.RowCount = n;
             }
             if (current != null && (current.mIndex >= 0 || current == mFilterRow && FilterOffset == 1))
             {
-                int col = CurrentCellAddress.X;
-                if (col < 0)
-                {
-                    col = Columns.GetFirstColumn(DataGridViewElementStates.Visible)?.Index ?? -1;
-                }
+                int col = CurrentColumn();
                 if (col >= 0)
                 {
                     CurrentCell = this[col, current == mFilterRow ? 0 : current.mIndex + FilterOffset];
@@ -875,22 +974,32 @@ namespace Janus.Windows.GridEX
         }
 
         // Enter on a record acts as a double-click; on a group header it expands or collapses the group.
-        protected override bool ProcessDialogKey(Keys keyData)
+        private bool ProcessEnter(Keys keyData)
         {
             GridEXRow r = CurrentRow;
-            if (keyData == Keys.Enter && !IsCurrentCellInEditMode && r != null && r.RowType != RowType.FilterRow)
+            if (keyData != Keys.Enter || IsCurrentCellInEditMode || r == null || r.RowType == RowType.FilterRow)
             {
-                if (r.RowType == RowType.GroupHeader)
-                {
-                    Toggle(r);
-                }
-                else
-                {
-                    RowDoubleClick?.Invoke(this, new RowActionEventArgs(r));
-                }
-                return true;
+                return false;
             }
-            return base.ProcessDialogKey(keyData);
+            if (r.RowType == RowType.GroupHeader)
+            {
+                Toggle(r);
+            }
+            else
+            {
+                RowDoubleClick?.Invoke(this, new RowActionEventArgs(r));
+            }
+            return true;
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            return ProcessEnter(keyData) || base.ProcessDialogKey(keyData);
+        }
+
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            return ProcessEnter(e.KeyData) || base.ProcessDataGridViewKey(e);
         }
 
         protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)

@@ -63,6 +63,12 @@ namespace Janus.Windows.GridEX
             }
         }
 
+        // The records under a group header, in display order (collapsed ones included).
+        public GridEXRow[] GetChildRecords()
+        {
+            return mGrid.ChildRecords(this);
+        }
+
         public void Delete()
         {
             if (RowType == RowType.Record)

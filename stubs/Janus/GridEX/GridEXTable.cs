@@ -62,46 +62,64 @@ namespace Janus.Windows.GridEX
         }
     }
 
+    // Grid columns are display slots: slot i shows the column at Position i.
     public class GridEXColumn
     {
-        internal DataGridViewTextBoxColumn mCol;
+        private readonly GridEXTable mTable;
+        private string mCaption;
+        private int mWidth = 100;
+        private bool mVisible = true;
         private bool mHasValueList;
         private string mFormat = "";
 
-        internal GridEXColumn(string key, Type dataType, DataGridViewTextBoxColumn col)
+        internal GridEXColumn(GridEXTable table, string key, Type dataType)
         {
+            mTable = table;
             Key = key;
+            mCaption = key;
             DataType = dataType;
-            mCol = col;
             ValueList = new GridEXValueListItemCollection();
         }
 
         public string Key { get; }
         public Type DataType { get; }
-        public int Index { get { return mCol.Index; } }
+
+        // Index in RootTable.Columns (the field order of the data source).
+        public int Index { get { return mTable.Columns.IndexOf(this); } }
 
         public string Caption
         {
-            get { return mCol.HeaderText; }
-            set { mCol.HeaderText = value; }
+            get { return mCaption; }
+            set { mCaption = value ?? ""; mTable.mGrid.ApplyColumn(this); }
         }
 
         public int Width
         {
-            get { return mCol.Width; }
-            set { mCol.Width = Math.Max(value, mCol.MinimumWidth); }
+            get { return mWidth; }
+            set { mWidth = Math.Max(value, 5); mTable.mGrid.ApplyColumn(this); }
+        }
+
+        internal void SetWidth(int width)
+        {
+            mWidth = width;
         }
 
         public bool Visible
         {
-            get { return mCol.Visible; }
-            set { mCol.Visible = value; }
+            get { return mVisible; }
+            set { mVisible = value; mTable.mGrid.ApplyColumn(this); }
         }
 
         public int Position
         {
-            get { return mCol.DisplayIndex; }
-            set { mCol.DisplayIndex = Math.Max(0, Math.Min(value, mCol.DataGridView.Columns.Count - 1)); }
+            get { return mTable.Columns.mOrder.IndexOf(this); }
+            set
+            {
+                List<GridEXColumn> o = mTable.Columns.mOrder;
+                o.Remove(this);
+                o.Insert(Math.Max(0, Math.Min(value, o.Count)), this);
+                mTable.mGrid.ApplyColumns();
+            }
         }
 
         public ColumnType ColumnType { get; set; }
@@ -109,7 +127,7 @@ namespace Janus.Windows.GridEX
         public string FormatString
         {
             get { return mFormat; }
-            set { mFormat = value ?? ""; mCol.DataGridView?.Invalidate(); }
+            set { mFormat = value ?? ""; mTable.mGrid.Invalidate(); }
         }
 
         public bool HasValueList
@@ -156,9 +174,15 @@ namespace Janus.Windows.GridEX
     public class GridEXColumnCollection : IEnumerable
     {
         private readonly List<GridEXColumn> mList = new List<GridEXColumn>();
+        internal readonly List<GridEXColumn> mOrder = new List<GridEXColumn>();
 
         public int Count { get { return mList.Count; } }
         public GridEXColumn this[int index] { get { return mList[index]; } }
+
+        public int IndexOf(GridEXColumn column)
+        {
+            return mList.IndexOf(column);
+        }
 
         // An unknown key throws, as the callers' error handling expects.
         public GridEXColumn this[string key]
@@ -179,6 +203,7 @@ namespace Janus.Windows.GridEX
         internal void Add(GridEXColumn col)
         {
             mList.Add(col);
+            mOrder.Add(col);
         }
 
         internal GridEXColumn Find(string key)

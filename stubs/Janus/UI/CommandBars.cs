@@ -532,26 +532,28 @@ namespace Janus.Windows.UI.CommandBars
             {
                 return;
             }
-            if (mDirty)
+            if (!mPosted)
             {
-                if (!mPosted)
-                {
-                    mPosted = true;
-                    BeginInvoke(new MethodInvoker(Build));
-                }
-                return;
-            }
-            foreach (KeyValuePair<ToolStripItem, UICommand> p in mItems)
-            {
-                CommandItems.Sync(p.Key, p.Value);
+                mPosted = true;
+                BeginInvoke(new MethodInvoker(Build));
             }
         }
 
+        // Runs once after a batch of changes: rebuilds the items if commands were added or changed
+        // kind, else only shows the current state.
         private void Build()
         {
             mPosted = false;
-            if (!mDirty || IsDisposed)
+            if (IsDisposed)
             {
+                return;
+            }
+            if (!mDirty)
+            {
+                foreach (KeyValuePair<ToolStripItem, UICommand> p in mItems)
+                {
+                    CommandItems.Sync(p.Key, p.Value);
+                }
                 return;
             }
             mDirty = false;

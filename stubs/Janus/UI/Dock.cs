@@ -69,7 +69,7 @@ namespace Janus.Windows.UI.Dock
         public bool AutoHideButtonVisible { get; set; }
         public bool BorderCaption { get; set; }
         public CaptionDoubleClickAction CaptionDoubleClickAction { get; set; }
-        public int CaptionHeight { get; set; } = 20;
+        public int CaptionHeight { get; set; } = 22;
         public bool CaptionVisible { get; set; } = true;
         public bool CloseButtonVisible { get; set; }
         public PanelInnerAreaStyle InnerAreaStyle { get; set; }
@@ -134,7 +134,7 @@ namespace Janus.Windows.UI.Dock
             get
             {
                 UIPanelManager m = Manager;
-                return m != null && m.DefaultPanelSettings.CaptionHeight > 0 ? m.DefaultPanelSettings.CaptionHeight : 20;
+                return m != null && m.DefaultPanelSettings.CaptionHeight > 0 ? m.DefaultPanelSettings.CaptionHeight : 22;
             }
         }
 
@@ -165,7 +165,7 @@ namespace Janus.Windows.UI.Dock
         {
         }
 
-        public virtual void EndInit()
+        public void EndInit()
         {
             UIPanelGroup.Relayout(this);
         }
@@ -198,7 +198,12 @@ namespace Janus.Windows.UI.Dock
             {
                 g.FillRectangle(b, r);
             }
-            TextRenderer.DrawText(g, text, Font, r, SystemColors.ActiveCaptionText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(g, text, Font, r, CaptionTextColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+        }
+
+        internal Color CaptionTextColor
+        {
+            get { return CaptionColor.GetBrightness() < 0.5f ? Color.White : Color.Black; }
         }
     }
 
@@ -228,6 +233,7 @@ namespace Janus.Windows.UI.Dock
             set
             {
                 mCaptionControl = value;
+                value.Panel = this;
                 value.Height = CaptionHeight;
                 Controls.Add(value);
             }
@@ -379,7 +385,7 @@ namespace Janus.Windows.UI.Dock
 
         private Rectangle PinRect
         {
-            get { return new Rectangle(Width - 20, 2, 16, CaptionHeight - 4); }
+            get { return new Rectangle(base.Width - 20, 2, 16, CaptionHeight - 4); }
         }
 
         internal static void Relayout(Control c)
@@ -499,11 +505,15 @@ namespace Janus.Windows.UI.Dock
                 {
                     e.Graphics.FillRectangle(b, r);
                 }
-                using (StringFormat f = new StringFormat(Side ? StringFormatFlags.DirectionVertical : 0))
-                using (Brush t = new SolidBrush(SystemColors.ActiveCaptionText))
+                using (Brush t = new SolidBrush(CaptionTextColor))
                 {
-                    r.Inflate(-4, -4);
-                    e.Graphics.DrawString(Text, Font, t, r, f);
+                    if (Side)
+                    {
+                        e.Graphics.TranslateTransform(r.Width - 4, 4);
+                        e.Graphics.RotateTransform(90);
+                    }
+                    e.Graphics.DrawString(Text, Font, t, Side ? 0 : 4, Side ? 0 : 4);
+                    e.Graphics.ResetTransform();
                 }
             }
             else if (GroupCaption)
@@ -512,7 +522,7 @@ namespace Janus.Windows.UI.Dock
                 if (AutoHideButtonVisible == InheritableBoolean.True)
                 {
                     Rectangle p = PinRect;
-                    using (Pen pen = new Pen(SystemColors.ActiveCaptionText))
+                    using (Pen pen = new Pen(CaptionTextColor))
                     {
                         e.Graphics.DrawRectangle(pen, p.X + 4, p.Y + 2, 7, p.Height - 8);
                         e.Graphics.DrawLine(pen, p.X + 2, p.Bottom - 6, p.X + 13, p.Bottom - 6);
@@ -597,12 +607,12 @@ namespace Janus.Windows.UI.Dock
     // A control strip used as a panel's caption; it shows the panel's text.
     public class UIPanelCaptionContainer : Panel
     {
-        public UIPanelCaptionContainer()
-        {
-            Height = 20;
-        }
-
         public UIPanel Panel { get; set; }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, Panel == null ? height : Panel.CaptionHeight, specified);
+        }
 
         protected override void OnPaint(PaintEventArgs e)
         {

@@ -181,6 +181,7 @@ namespace Janus.Windows.UI.StatusBar
             Panels = new UIStatusBarPanelCollection(this);
             PanelsFormatStyle = new StatusBarFormatStyle(this);
             SizingGrip = false;
+            RenderMode = ToolStripRenderMode.ManagerRenderMode;
         }
 
         public event StatusBarEventHandler PanelDoubleClick;
