@@ -102,7 +102,8 @@ namespace VALSANO.DBQuery
             Label lblInfo = new Label();
             lblInfo.Text = "A track is shown when it meets all conditions.";
             lblInfo.SetBounds(12, 300, 400, 17);
-            Controls.AddRange(new Control[] { cboField, cboRelation, cboValue, lvwConditions, lblInfo });
+            Controls.AddRange(new Control[] { cboField, cboRelation, cboValue, cmdAdd, lvwConditions, cmdRemove, cmdClear, cmdLoad, cmdSave,
+                cmdOK, cmdCancel, lblInfo });
 
             AcceptButton = cmdOK;
             CancelButton = cmdCancel;
@@ -129,7 +130,6 @@ namespace VALSANO.DBQuery
             b.Text = text;
             b.SetBounds(534, y, 88, 23);
             b.Click += click;
-            Controls.Add(b);
         }
 
         /// <summary>

@@ -146,6 +146,17 @@ namespace SytaTix
             base.OnLoad(e);
         }
 
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            // The editors take edits only after their first Activated, which Mono raises only
+            // through a window manager (none under Xvfb).
+            if (ActiveForm != this)
+            {
+                OnActivated(EventArgs.Empty);
+            }
+        }
+
         /// <summary>Shows the text in the bottom panel; nothing can be saved.</summary>
         public virtual void ShowWarning(string strWarning)
         {

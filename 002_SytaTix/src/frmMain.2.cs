@@ -672,6 +672,7 @@ namespace SytaTix
 
 			mnuResetSelection.Enabled = Program.JanusBool(CanReset);
 			GRD.cmdSelectAll.Enabled = Program.JanusBool(CanReset);
+			UpdateGroupCommands();
 		}
 
 		private string MainSQLSelect()

@@ -66,7 +66,7 @@ namespace SytaTix
             this.cmdPrint.Location = new System.Drawing.Point(326, 502);
             this.cmdPrint.Name = "cmdPrint";
             this.cmdPrint.Size = new System.Drawing.Size(80, 24);
-            this.cmdPrint.Text = "Print";
+            this.cmdPrint.Text = "&Print";
             this.cmdPrint.VisualStyle = Janus.Windows.UI.VisualStyle.Office2007;
             this.cmdPrint.Click += new System.EventHandler(this.cmdPrint_Click);
             this.cmdClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
@@ -74,7 +74,7 @@ namespace SytaTix
             this.cmdClose.Location = new System.Drawing.Point(412, 502);
             this.cmdClose.Name = "cmdClose";
             this.cmdClose.Size = new System.Drawing.Size(80, 24);
-            this.cmdClose.Text = "Close";
+            this.cmdClose.Text = "&Close";
             this.cmdClose.VisualStyle = Janus.Windows.UI.VisualStyle.Office2007;
             this.printDocument1.DocumentName = "CD label";
             this.printDocument1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument1_PrintPage);
@@ -120,11 +120,7 @@ namespace SytaTix
         /// <summary>The label with a 5 mm border around it, scaled to the panel.</summary>
         private void pnlPreview_Paint(object sender, PaintEventArgs e)
         {
-            Graphics g = e.Graphics;
-            g.PageUnit = GraphicsUnit.Millimeter;
-            float side = Math.Min(pnlPreview.ClientSize.Width / g.DpiX, pnlPreview.ClientSize.Height / g.DpiY) * 25.4f;
-            g.PageScale = side / (LabelSize + 10f);
-            DrawLabel(g, 5f, 5f);
+            DrawLabel(e.Graphics, 5f, 5f, Math.Min(pnlPreview.ClientSize.Width, pnlPreview.ClientSize.Height) / (LabelSize + 10f));
         }
 
         private void cmdPrint_Click(object sender, EventArgs e)
@@ -141,17 +137,25 @@ namespace SytaTix
 
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
-            e.Graphics.PageUnit = GraphicsUnit.Millimeter;
-            DrawLabel(e.Graphics, 15f, 15f);
+            DrawLabel(e.Graphics, 15f, 15f, e.Graphics.DpiX / 25.4f);
             e.HasMorePages = false;
         }
 
-        /// <summary>
-        /// Draws the label in millimetres at (left, top): cut line, caption, and the tracks in the
-        /// largest font and fewest columns that fit.
-        /// </summary>
-        private void DrawLabel(Graphics g, float left, float top)
+        // A font whose size (given in points) is in the label's unit, millimetres.
+        private static Font LabelFont(float points, FontStyle style)
         {
+            return new Font(FontFamily.GenericSansSerif, points * 25.4f / 72f, style, GraphicsUnit.Pixel);
+        }
+
+        /// <summary>
+        /// Draws the label at (left, top), in millimetres scaled to device pixels (a world transform:
+        /// Mono's GDI+ draws no text in millimetre page units): cut line, caption, and the tracks in
+        /// the largest font and fewest columns that fit.
+        /// </summary>
+        private void DrawLabel(Graphics g, float left, float top, float pixelsPerMm)
+        {
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ScaleTransform(pixelsPerMm, pixelsPerMm);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             using (var pen = new Pen(Color.Gray, 0.2f))
             {
@@ -161,13 +165,16 @@ namespace SytaTix
             float width = LabelSize - 2 * margin;
             float y = top + margin;
             using (var fmt = new StringFormat { Alignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisWord })
-            using (var font = new Font(FontFamily.GenericSansSerif, 14f, FontStyle.Bold))
+            using (var font = LabelFont(14f, FontStyle.Bold))
             {
                 float h = Math.Min(g.MeasureString(mCaption, font, (int)width, fmt).Height, font.GetHeight(g) * 2);
                 g.DrawString(mCaption, font, Brushes.Black, new RectangleF(left + margin, y, width, h), fmt);
                 y += h + 2f;
             }
-            g.DrawLine(Pens.Black, left + margin, y, left + LabelSize - margin, y);
+            using (var pen = new Pen(Color.Black, 0.3f))
+            {
+                g.DrawLine(pen, left + margin, y, left + LabelSize - margin, y);
+            }
             y += 2f;
             float height = top + LabelSize - margin - y;
             int cols = 0;
@@ -176,7 +183,7 @@ namespace SytaTix
             {
                 for (float s = 8f; s >= 5f && cols == 0; s -= 0.5f)
                 {
-                    using (var test = new Font(FontFamily.GenericSansSerif, s))
+                    using (var test = LabelFont(s, FontStyle.Regular))
                     {
                         if ((mTracks.Count + c - 1) / c * test.GetHeight(g) <= height)
                         {
@@ -190,7 +197,7 @@ namespace SytaTix
                 cols = 4;
             int rows = Math.Max((mTracks.Count + cols - 1) / cols, 1);
             float colWidth = (width - (cols - 1) * 3f) / cols;
-            using (var f = new Font(FontFamily.GenericSansSerif, size))
+            using (var f = LabelFont(size, FontStyle.Regular))
             using (var nameFmt = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter })
             using (var lenFmt = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Far })
             {

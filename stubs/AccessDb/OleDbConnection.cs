@@ -105,11 +105,6 @@ namespace System.Data.OleDb
             return new OleDbTransaction(this, Live().BeginTransaction());
         }
 
-        public new OleDbTransaction BeginTransaction()
-        {
-            return (OleDbTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
-        }
-
         protected override DbCommand CreateDbCommand()
         {
             return new OleDbCommand("", this);
@@ -128,10 +123,6 @@ namespace System.Data.OleDb
         // CHARACTER_MAXIMUM_LENGTH is the text width and 0 for a memo).
         public override DataTable GetSchema(string collectionName)
         {
-            if (string.Equals(collectionName, "Indexes", StringComparison.OrdinalIgnoreCase))
-            {
-                return GetOleDbSchemaTable(OleDbSchemaGuid.Indexes, null);
-            }
             if (!string.Equals(collectionName, "Columns", StringComparison.OrdinalIgnoreCase))
             {
                 throw new ArgumentException("The requested collection (" + collectionName + ") is not defined.");
@@ -236,7 +227,6 @@ namespace System.Data.OleDb
             mTx = tx;
         }
 
-        public new OleDbConnection Connection { get { return mConn; } }
         protected override DbConnection DbConnection { get { return mConn; } }
         public override IsolationLevel IsolationLevel { get { return mTx.IsolationLevel; } }
 

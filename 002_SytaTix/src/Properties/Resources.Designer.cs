@@ -840,5 +840,14 @@ namespace SytaTix.Properties {
                 return ResourceManager.GetString("ReadFilesSearching", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSV files (*.csv)|*.csv|All files (*.*)|*.*.
+        /// </summary>
+        internal static string ExportFilter {
+            get {
+                return ResourceManager.GetString("ExportFilter", resourceCulture);
+            }
+        }
     }
 }

@@ -68,7 +68,7 @@ namespace Janus.Windows.GridEX
             set { StandardTab = value == TabKeyBehavior.ControlNavigation; }
         }
 
-        // A DataTable or a DataView (its table).
+        // A DataTable or a DataView (its table); RetrieveStructure then creates RootTable.
         public new object DataSource
         {
             get { return mTable; }
@@ -76,20 +76,13 @@ namespace Janus.Windows.GridEX
             {
                 DataView v = value as DataView;
                 mTable = v != null ? v.Table : (DataTable)value;
+                mRoot = null;
                 mRecords.Clear();
                 mHeaders.Clear();
-                if (mTable == null)
-                {
-                    mRoot = null;
-                    mTree.Clear();
-                    mDisplay.Clear();
-                    Rows.Clear();
-                    Columns.Clear();
-                }
-                else
-                {
-                    Rebuild();
-                }
+                mTree.Clear();
+                mDisplay.Clear();
+                Rows.Clear();
+                Columns.Clear();
             }
         }
 
@@ -171,11 +164,7 @@ namespace Janus.Windows.GridEX
         // Creates RootTable with one column per field of the bound table; drops sort keys, groups and filter.
         public void RetrieveStructure()
         {
-            Rows.Clear();
-            Columns.Clear();
-            mRoot = null;
-            mRecords.Clear();
-            mHeaders.Clear();
+            DataSource = mTable;
             mFilterValues.Clear();
             if (mTable == null)
             {
@@ -293,15 +282,6 @@ namespace Janus.Windows.GridEX
             foreach (GridEXRow r in mTree)
             {
                 r.Expanded = true;
-            }
-            RefreshDisplay();
-        }
-
-        public void CollapseGroups()
-        {
-            foreach (GridEXRow r in mTree)
-            {
-                r.Expanded = false;
             }
             RefreshDisplay();
         }

@@ -29,16 +29,11 @@ namespace Janus.Windows.GridEX
 
         public RowType RowType { get; }
         public DataRow DataRow { get; }
-        public GridEXRow Parent { get { return mParent; } }
         public string GroupCaption { get; set; } = "";
-        public object GroupValue { get { return mGroupValue; } }
         public bool Expanded { get; set; }
 
         // Number of direct child rows of a group header (sub groups or records).
         public int Children { get { return mChildren; } }
-
-        // Index among the visible rows, or -1.
-        public int Position { get { return RowType == RowType.FilterRow ? -1 : mIndex; } }
 
         public bool IsVisible
         {
@@ -163,7 +158,6 @@ namespace Janus.Windows.GridEX
         }
 
         public RowType RowType { get { return mRow.RowType; } }
-        public int Position { get { return mRow.Position; } }
 
         public GridEXRow GetRow()
         {

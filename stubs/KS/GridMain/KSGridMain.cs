@@ -59,6 +59,7 @@ namespace KS.GridMain
         private bool mDBMode;
         private bool mSelectionToolbar = true;
         private GridEXRow mLastRow;
+        private bool mRowCheckPosted;
         private int mDeleteCount;
         private int mDeleteDone;
         private readonly HashSet<DataRow> mDeletedInDB = new HashSet<DataRow>();
@@ -418,8 +419,19 @@ namespace KS.GridMain
             cmdFilter.Checked = on ? JBool.True : JBool.False;
         }
 
+        // Checked once the grid has settled, since a rebuild moves the current cell several times.
         private void GRD_CurrentCellChanged(object sender, EventArgs e)
         {
+            if (!mRowCheckPosted && IsHandleCreated)
+            {
+                mRowCheckPosted = true;
+                BeginInvoke(new MethodInvoker(CheckRowChange));
+            }
+        }
+
+        private void CheckRowChange()
+        {
+            mRowCheckPosted = false;
             GridEXRow r = GRD.CurrentRow;
             if (r != mLastRow)
             {
