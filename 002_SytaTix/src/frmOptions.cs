@@ -151,6 +151,12 @@ namespace SytaTix
         {
             clsProject p = Program.Project;
             p.DBPath = txtDBPath.Text.Trim();
+            // With no database open yet (first start), a new file chosen here is created at once;
+            // otherwise the caller creates it.
+            if (p.DBPath != "" && !System.IO.File.Exists(p.DBPath) && Program.DbConn.State != System.Data.ConnectionState.Open)
+            {
+                new clsDB().CreateDB(p.DBPath);
+            }
             p.MP3SearchPath = txtMP3SearchPath.Text.Trim();
             p.ReadID3Version = radID3V1.Checked ? "V1" : "V2";
             p.Player = radWinamp.Checked ? clsProject.enuPlayers.WinAmp : (radOther.Checked ? clsProject.enuPlayers.Other : clsProject.enuPlayers.Internal);
