@@ -193,7 +193,11 @@ namespace KS.FuzzyDupesNet
                 return null;
 
             DataTable result = src.Clone();
-            result.Columns.Add("Cluster", typeof(int));
+            // A search within an earlier result already has a "Cluster" column.
+            string key = "Cluster";
+            for (int n = 2; result.Columns.Contains(key); n++)
+                key = "Cluster" + n;
+            result.Columns.Add(key, typeof(int));
             int last = result.Columns.Count - 1;
             for (int k = 0; k < clusters.Count; k++)
             {
