@@ -90,9 +90,14 @@ namespace SytaTix
                 mMonitor = monitor;
             }
 
+            // Mono hands each message to every NativeWindow of the handle (the form's own too), so passing it
+            // on again would run the default handling twice and shift the form's client area; Windows chains them.
+            private static readonly bool mMono = Type.GetType("Mono.Runtime") != null;
+
             protected override void WndProc(ref Message m)
             {
-                base.WndProc(ref m);
+                if (!mMono)
+                    base.WndProc(ref m);
                 if (m.Msg == WM_DEVICECHANGE)
                     mMonitor.DeviceChanged(ref m);
             }
