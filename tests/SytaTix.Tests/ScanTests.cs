@@ -61,7 +61,7 @@ namespace SytaTix.Tests
             {
                 // fLaC with a STREAMINFO block (44.1 kHz, 2 channels, 16 bit, the samples), then some frame bytes.
                 b.AddRange(new byte[] { 0x66, 0x4C, 0x61, 0x43, 0x80, 0, 0, 34, 0x10, 0, 0x10, 0, 0, 0, 0, 0, 0, 0 });
-                ulong v = (44100UL << 44) | (1UL << 41) | (15UL << 36) | (ulong)(44100 * seconds);
+                ulong v = (44100UL << 44) | (1UL << 41) | (15UL << 36) | 44100UL * (uint)seconds;
                 for (int i = 7; i >= 0; i--)
                     b.Add((byte)(v >> (i * 8)));
                 b.AddRange(new byte[16 + 4000]);
