@@ -146,7 +146,11 @@ namespace SytaTix
             {
                 try
                 {
-                    Process.Start(strURL);
+                    // Mono's shell execute does not hand a URL on to the desktop, so xdg-open is called there.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        Process.Start("xdg-open", "\"" + strURL + "\"");
+                    else
+                        Process.Start(strURL);
                 }
                 catch (Exception ex)
                 {
