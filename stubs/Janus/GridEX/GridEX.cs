@@ -53,6 +53,20 @@ namespace Janus.Windows.GridEX
             DoubleBuffered = true;
             mFilterRow = new GridEXRow(this, RowType.FilterRow, null);
             WatermarkImage = new GridEXWatermarkImage(this);
+            HorizontalScrollBar.VisibleChanged += (s, e) => PlaceScrollBars();
+            VerticalScrollBar.VisibleChanged += (s, e) => PlaceScrollBars();
+        }
+
+        // The program leaves the grid's layout suspended (the Janus grid lays out nothing), so the scroll bars are placed here.
+        private void PlaceScrollBars()
+        {
+            OnLayout(new LayoutEventArgs(this, "Bounds"));
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            PlaceScrollBars();
         }
 
         // null until a data source is bound and its structure retrieved.

@@ -177,6 +177,13 @@ namespace KS.VisualStyles
             {
                 g.ActiveCaptionFormatStyle.BackColor = c.Caption;
             }
+            // Mono draws a disabled button's text in a dark shade of its back colour, which on a tinted form looks
+            // enabled; a grey face of the same brightness keeps disabled buttons grey.
+            if (control is Button && control.BackColor == c.Back)
+            {
+                int l = (int)(c.Back.GetBrightness() * 255);
+                control.BackColor = Color.FromArgb(l, l, l);
+            }
             control.Invalidate();
             if (children)
             {
