@@ -75,7 +75,6 @@ namespace SytaTix
 
             trkVolume.AutoSize = false;
             trkVolume.SetBounds(x + 4, 104, 422 - x, 28);
-            trkVolume.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             trkVolume.Maximum = 100;
             trkVolume.TickStyle = TickStyle.None;
             trkVolume.Value = m_Volume;
@@ -90,6 +89,13 @@ namespace SytaTix
         public override Size GetPreferredSize(Size proposedSize)
         {
             return new Size(Width, 140);
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            // The volume bar fills the rest of the button row (anchoring loses its width when the form starts narrower).
+            trkVolume.Width = Math.Max(40, Width - 8 - trkVolume.Left);
         }
 
         [DefaultValue(RepeatModes.none)]
@@ -251,7 +257,7 @@ namespace SytaTix
 
         private void ShowPosition()
         {
-            int length = (int)m_Engine.ChannelLength;
+            int length = (int)Math.Round(m_Engine.ChannelLength);
             int pos = Math.Max(0, Math.Min(length, (int)m_Engine.ChannelPosition));
             trkPosition.Maximum = Math.Max(1, length);
             trkPosition.Value = pos;
