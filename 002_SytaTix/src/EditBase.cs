@@ -124,6 +124,8 @@ namespace SytaTix
             uiPanelManager1.EndPanelInfo();
             AutoScaleMode = AutoScaleMode.Font;
             CancelButton = cmdCancel;
+            // Mono closes a modal form as soon as a button's DialogResult is set, before Click runs.
+            cmdCancel.DialogResult = DialogResult.None;
             ClientSize = new System.Drawing.Size(571, 419);
             Controls.Add(uiPanel0);
             FormBorderStyle = FormBorderStyle.FixedDialog;

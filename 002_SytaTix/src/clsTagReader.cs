@@ -15,7 +15,8 @@ namespace SytaTix
     {
         static clsTagReader()
         {
-            // TagLibSharp 2.3.0 reads WXXX as a UserUrlLinkFrame (losing its fields): keep it an UnknownFrame, as the casts below expect.
+            // TagLibSharp 2.3.0 reads WXXX as a UserUrlLinkFrame, which can't carry the URL: it parses no field of a Latin-1
+            // frame and writes description and URL joined by "/", not NUL. Keep it an UnknownFrame, as the casts below expect.
             TagLib.Id3v2.FrameFactory.AddFrameCreator((d, o, h, v) => h.FrameId == "WXXX" ? new TagLib.Id3v2.UnknownFrame(d.Mid(o, (int)(TagLib.Id3v2.FrameHeader.Size(v) + h.FrameSize)), v) : null);
         }
 

@@ -278,7 +278,8 @@ namespace Janus.Windows.UI.Dock
         }
     }
 
-    // A group tiles its panels (HorizontalTiles/Default: rows, VerticalTiles: columns) or shows one (Tab).
+    // A group tiles its panels (HorizontalTiles/Default: rows, VerticalTiles: columns). A Tab group
+    // draws no tab strip here: it tiles its panels as rows, so none is hidden (one panel fills it).
     // A root group docked to a side has a caption with an auto-hide pin; auto-hidden it shrinks to a strip.
     public class UIPanelGroup : UIPanelBase
     {
@@ -418,16 +419,6 @@ namespace Janus.Windows.UI.Dock
                     {
                         kids.Add(p);
                     }
-                }
-                if (mStyle == PanelGroupStyle.Tab && kids.Count > 0)
-                {
-                    UIPanelBase sel = SelectedPanel != null && kids.Contains(SelectedPanel) ? SelectedPanel : kids[0];
-                    foreach (UIPanelBase p in kids)
-                    {
-                        p.Visible = p == sel;
-                    }
-                    sel.SetBounds(r.X, r.Y, r.Width, r.Height);
-                    return;
                 }
                 Tile(kids, r);
             }
