@@ -226,7 +226,7 @@ namespace SytaTix.Tests
                     }
                 };
                 string key = Program.trial.RegSubKey;
-                object saved = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(key).GetValue("Data");
+                object saved = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).GetValue("Data");
                 try
                 {
                     Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).SetValue("Data", "20000101");
@@ -240,7 +240,10 @@ namespace SytaTix.Tests
                 finally
                 {
                     closer.Dispose();
-                    Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).SetValue("Data", saved);
+                    if (saved != null)
+                        Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).SetValue("Data", saved);
+                    else
+                        Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).DeleteValue("Data", false);
                 }
             });
         }
