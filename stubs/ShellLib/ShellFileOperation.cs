@@ -58,6 +58,9 @@ namespace ShellLib
             for (int i = 0; i < SourceFiles.Length; i++)
             {
                 string dest = DestFiles.Length == SourceFiles.Length ? DestFiles[i] : Path.Combine(DestFiles[0], Path.GetFileName(SourceFiles[i]));
+                // Mono's File.Copy empties a file copied onto itself before it fails.
+                if (Path.GetFullPath(dest) == Path.GetFullPath(SourceFiles[i]))
+                    throw new IOException(string.Format("Cannot copy \"{0}\": the source and destination file names are the same.", SourceFiles[i]));
                 if (File.Exists(dest))
                 {
                     DialogResult res = MessageBox.Show(owner, string.Format("\"{0}\" already exists. Replace it?", dest), title,

@@ -16,6 +16,8 @@ namespace SytaTix.Tests
         internal static void RunProgram(Action<frmMain> check)
         {
             Exception failure = null;
+            // Every ~50 closes the program offers to compact at exit; that question would block a run.
+            Program.SaveMySetting("LastCompactDatabase", 0);
             var ui = new Thread(() => Program.Main(new string[0]));
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
