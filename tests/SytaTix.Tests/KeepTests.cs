@@ -352,6 +352,7 @@ namespace SytaTix.Tests
             {
                 f.Size = new System.Drawing.Size(1111, 777);
                 Member<Control>(f, "uiPanel2").Width = 333;
+                f.playlistControl1.Clear();
                 f.playlistControl1.AddFile(Path.Combine(mMusic, "t0.mp3"));
                 f.playlistControl1.AddFile(Path.Combine(mMusic, "t1.mp3"));
                 f.GRD.GRD.RootTable.Columns["Title"].Width = 222;
