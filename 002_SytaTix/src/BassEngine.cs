@@ -1138,6 +1138,18 @@ namespace SytaTix
             ChannelLength = Bass.BASS_ChannelBytes2Seconds(FileStreamHandle, Bass.BASS_ChannelGetLength(FileStreamHandle));
         }
 
+        /// <summary>
+        /// The playlist changed: a track already queued is dropped and the next one is asked for again.
+        /// </summary>
+        public void RequeueNextFile()
+        {
+            if (m_QueuedFileHandle == 0)
+                return;
+            Bass.BASS_StreamFree(m_QueuedFileHandle);
+            m_QueuedFileHandle = 0;
+            OpenQueuedFile();
+        }
+
         private void OpenQueuedFile()
         {
             // TryEnter does not wait. If another enqueue holds the lock, this call returns without

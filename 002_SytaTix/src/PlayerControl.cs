@@ -175,6 +175,7 @@ namespace SytaTix
             m_Engine.Play();
             m_Paused = false;
             UpdateButtons();
+            DownloadAlbumArt();
             return true;
         }
 
@@ -185,6 +186,25 @@ namespace SytaTix
         {
             modLicense.CheckRegistration();
             UpdateButtons();
+            DownloadAlbumArt();
+        }
+
+        /// <summary>
+        /// With "Auto-download album art" on, a track without album art is handed to the tool set in the options.
+        /// </summary>
+        private void DownloadAlbumArt()
+        {
+            TagLib.File file = m_Engine.FileTag;
+            if (!Program.Project.AutoDownloadAlbumArt || Program.Project.AlbumArtToolPath == "" || file == null || file.Tag.Pictures.Length > 0)
+                return;
+            try
+            {
+                System.Diagnostics.Process.Start(Program.Project.AlbumArtToolPath, "\"" + file.Name + "\"");
+            }
+            catch (Exception ex)
+            {
+                Program.ErrMsgBox(ex.Message);
+            }
         }
 
         public void Play()

@@ -76,6 +76,7 @@ namespace SytaTix
             GRD.Rows.Clear();
             m_Current = null;
             m_MixerNext = null;
+            BassEngine.Instance.RequeueNextFile();
             Player.InitPlayButton();
         }
 
@@ -136,9 +137,12 @@ namespace SytaTix
             PlayIndex(GRD.CurrentRow != null ? GRD.CurrentRow.Index : 0);
         }
 
+        /// <summary>
+        /// The user's Next (and the engine's fallback) goes on to the next entry; only a queued track repeats.
+        /// </summary>
         public void PlayNextFile()
         {
-            int index = NextIndex(true);
+            int index = NextIndex(false);
             if (index < 0)
                 Player.StopSound();
             else
@@ -327,6 +331,7 @@ namespace SytaTix
         {
             foreach (var r in SelectedRows())
                 GRD.Rows.Remove(r);
+            BassEngine.Instance.RequeueNextFile();
             Player.InitPlayButton();
         }
 

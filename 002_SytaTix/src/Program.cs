@@ -176,7 +176,11 @@ namespace SytaTix
                             Verb = "explore",
                             UseShellExecute = true
                         };
-                        Process.Start(pInfo);
+                        // As in OpenURL: Mono's shell execute does not hand the folder on to the desktop.
+                        if (Environment.OSVersion.Platform == PlatformID.Unix)
+                            Process.Start("xdg-open", "\"" + pInfo.FileName + "\"");
+                        else
+                            Process.Start(pInfo);
                     }
                     catch (Exception ex)
                     {

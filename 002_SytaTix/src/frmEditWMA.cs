@@ -269,7 +269,7 @@ namespace SytaTix
         }
         private string GetOtherTag(string Tag)
         {
-            return "";
+            return FixWMVTag(Tag);
         }
         private bool ShowWMATags()
         {

@@ -410,6 +410,7 @@ Repeat:
 				CaptionOrLabel=dlg.txtMediaName.Text.Trim();
 				drive=dlg.cboDrive.Text;
 			}
+			dlg.Dispose();
 			if (!bOK) return;
 			// The label is built from a throw-away database in the application folder. It is
 			// filled by scanning the chosen drive, then deleted at the end.

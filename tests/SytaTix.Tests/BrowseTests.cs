@@ -465,17 +465,40 @@ namespace SytaTix.Tests
         }
 
         [Fact]
-        public void PathPanelShowsTheCurrentTracksFileOrItsStoredPath()
+        public void PathPanelShowsTheCurrentTracksFileOrItsStoredPathAndADoubleClickOpensItsFolder()
         {
-            Run(f =>
+            string bin = Path.Combine(Path.GetTempPath(), "sytatix-bin-" + Guid.NewGuid().ToString("N")), log = Path.Combine(bin, "log"), path = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + log + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            string folder = null;
+            try
             {
-                var panel = F<Janus.Windows.UI.StatusBar.UIStatusBar>(f, "StatusBar1").Panels["Path"];
-                MoveTo(f, 6);
-                Assert.True(File.Exists(panel.Text));
-                Assert.EndsWith("/Bravo Duo/Echoes/Ping.mp3", panel.Text);
-                MoveTo(f, 13);
-                Assert.Equal("/media/user/JAZZCD/Delta Trio/Blue Notes/Warm.mp3", panel.Text);
-            });
+                Run(f =>
+                {
+                    var panel = F<Janus.Windows.UI.StatusBar.UIStatusBar>(f, "StatusBar1").Panels["Path"];
+                    MoveTo(f, 6);
+                    Assert.True(File.Exists(panel.Text));
+                    Assert.EndsWith("/Bravo Duo/Echoes/Ping.mp3", panel.Text);
+                    folder = Path.GetDirectoryName(panel.Text) + "/";
+                    // An error box instead of the file manager is closed, so the check below fails.
+                    var closer = new Timer { Interval = 100 };
+                    closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(d => d.Visible && !(d is frmMain)).ToList().ForEach(d => d.Close());
+                    closer.Start();
+                    f.GetType().GetMethod("StatusBar1_PanelDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, new Janus.Windows.UI.StatusBar.StatusBarEventArgs(panel) });
+                    closer.Dispose();
+                    MoveTo(f, 13);
+                    Assert.Equal("/media/user/JAZZCD/Delta Trio/Blue Notes/Warm.mp3", panel.Text);
+                    for (int i = 0; i < 100 && !File.Exists(log); i++)
+                        System.Threading.Thread.Sleep(50);
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            Assert.Equal(new[] { folder }, File.ReadAllLines(log));
         }
     }
 }

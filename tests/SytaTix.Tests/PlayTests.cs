@@ -131,6 +131,15 @@ namespace SytaTix.Tests
             }
         }
 
+        // A script that writes a line of its arguments, each in brackets, to the log.
+        private static string LoggingScript(out string log)
+        {
+            log = Path.Combine(Path.GetTempPath(), "sytatix-script-" + Guid.NewGuid().ToString("N") + ".log");
+            File.WriteAllText(log + ".sh", "#!/bin/sh\nfor a in \"$@\"; do printf '[%s]' \"$a\" >> " + log + "; done; echo >> " + log + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + log + ".sh").WaitForExit();
+            return log + ".sh";
+        }
+
         [Fact]
         public void PlayOnThreeRowsFillsThePlaylistPlaysThemInTurnAndCountsThePlays()
         {
@@ -155,10 +164,7 @@ namespace SytaTix.Tests
         [Fact]
         public void AnotherPlayerOrWinampGetsTheFileOnItsCommandLine()
         {
-            string log = Path.Combine(Path.GetTempPath(), "sytatix-player-" + Guid.NewGuid().ToString("N") + ".log");
-            string script = log + ".sh";
-            File.WriteAllText(script, "#!/bin/sh\nfor a in \"$@\"; do printf '[%s]' \"$a\" >> " + log + "; done; echo >> " + log + "\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            string log, script = LoggingScript(out log);
             Func<int, string[]> lines = n => { Wait(() => File.Exists(log) && File.ReadAllLines(log).Length >= n, 10); return File.Exists(log) ? File.ReadAllLines(log) : new string[0]; };
             Run(f =>
             {
@@ -292,12 +298,12 @@ namespace SytaTix.Tests
                 pl.PlayFile();
                 Assert.Equal("Testers - Red", Current(f));
                 Assert.True(f.playerControl1.IsPlaying);
+                // Repeating one track, only its end repeats it: Next goes on.
                 f.playerControl1.RepeatMode = PlayerControl.RepeatModes.one;
-                pl.PlayNextFile();
-                Assert.Equal("Testers - Red", Current(f));
-                f.playerControl1.RepeatMode = PlayerControl.RepeatModes.none;
+                Assert.Equal(Path.Combine(mDir, "01 Red.mp3"), pl.GetNextFileForMixer());
                 pl.PlayNextFile();
                 Assert.Equal("Testers - Green", Current(f));
+                f.playerControl1.RepeatMode = PlayerControl.RepeatModes.none;
                 Assert.False(pl.CanSkipNext);
                 f.playerControl1.RepeatMode = PlayerControl.RepeatModes.all;
                 Assert.True(pl.CanSkipNext);
@@ -307,6 +313,49 @@ namespace SytaTix.Tests
                 f.playerControl1.RepeatMode = PlayerControl.RepeatModes.none;
                 Assert.Equal(Path.Combine(mDir, "02 Green.mp3"), pl.GetNextFileForMixer());
             });
+        }
+
+        [Fact]
+        public void ARemovedEntryOrAClearedPlaylistIsNotPlayedFromTheEnginesQueue()
+        {
+            Run(f =>
+            {
+                PlaylistControl pl = f.playlistControl1;
+                var engine = BassEngine.Instance;
+                Func<string> queued = () => Field<string>(engine, "m_QueuedPath");
+                foreach (string n in new[] { "01 Red.mp3", "02 Green.mp3", "03 Blue.mp3" })
+                    pl.AddFile(Path.Combine(mDir, n));
+                pl.PlayFile();
+                Assert.True(Wait(() => queued().EndsWith("02 Green.mp3"), 2), "the next track was not queued");
+                pl.GRD.ClearSelection();
+                pl.GRD.Rows[1].Selected = true;
+                pl.GRD.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "Remove").PerformClick();
+                Assert.True(Wait(() => !engine.FileTag.Name.EndsWith("01 Red.mp3"), 4), "the first track did not end");
+                Assert.EndsWith("03 Blue.mp3", engine.FileTag.Name);
+                Assert.Equal("Band - Blue", Current(f));
+                pl.AddFile(Path.Combine(mDir, "02 Green.mp3"));
+                pl.PlayFile();
+                Assert.True(Wait(() => queued().EndsWith("02 Green.mp3"), 2), "the next track was not queued");
+                pl.Clear();
+                Assert.True(Wait(() => !f.playerControl1.IsPlaying, 4), "playing did not end after Clear");
+                Assert.EndsWith("03 Blue.mp3", engine.FileTag.Name);
+            });
+        }
+
+        [Fact]
+        public void ATrackWithoutAlbumArtIsHandedToTheDownloadTool()
+        {
+            string log, script = LoggingScript(out log);
+            Run(f =>
+            {
+                f.playlistControl1.AddFile(Path.Combine(mDir, "01 Red.mp3"));
+                f.playlistControl1.AddFile(Path.Combine(mDir, "02 Green.mp3"));
+                f.playlistControl1.PlayFile();
+                Assert.True(Wait(() => File.Exists(log), 5), "the tool was not started");
+                Program.Project.AutoDownloadAlbumArt = false;
+                f.playlistControl1.PlayFile();
+            }, p => { p.AutoDownloadAlbumArt = true; p.AlbumArtToolPath = script; });
+            Assert.Equal(new[] { "[" + mDir + "/02 Green.mp3]" }, File.ReadAllLines(log));
         }
 
         [Fact]

@@ -47,13 +47,15 @@ namespace SytaTix.Tests
             {
                 string temp = Program.ApplicationRoot + "~MP3Temp.mdb";
                 // Cancel in the device dialog: nothing is scanned, no label, no temp database.
-                var seen = new List<string>();
+                var seen = new List<System.Windows.Forms.Form>();
                 DupeSearchTests.WithDialogs(() => DupeSearchTests.Handler(f, "mnuPrintCDLabel_Click"), d =>
                 {
-                    seen.Add(d.GetType().Name);
+                    seen.Add(d);
                     ((frmSelectDevice)d).cmdCancel.PerformClick();
                 });
-                Assert.Equal(new[] { "frmSelectDevice" }, seen);
+                Assert.Equal(new[] { "frmSelectDevice" }, seen.Select(d => d.GetType().Name));
+                // Left to the finalizer, the dialog could fail in GDI+ at exit.
+                Assert.True(seen[0].IsDisposed);
                 Assert.False(File.Exists(temp));
 
                 // No optical drive here: the folder is put into the drive list as a drive would be.

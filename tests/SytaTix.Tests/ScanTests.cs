@@ -77,15 +77,16 @@ namespace SytaTix.Tests
             });
         }
 
-        // Changes the tags on disk; the file time moves on so a rescan sees the change.
+        // Changes the tags on disk; the file time moves on from its previous one so a rescan sees the change.
         internal static void Retag(string path, Action<TagLib.File> change)
         {
+            DateTime before = File.GetLastWriteTime(path);
             using (var f = TagLib.File.Create(path))
             {
                 change(f);
                 f.Save();
             }
-            File.SetLastWriteTime(path, DateTime.Now.AddMinutes(1));
+            File.SetLastWriteTime(path, before.AddMinutes(1));
         }
 
         internal static object Call(frmMain f, string name, params object[] args)
@@ -278,7 +279,7 @@ namespace SytaTix.Tests
                 Assert.Equal(AddUpdateFileReturnResults.FileError, tm.AddUpdateFile(broken, "/", 1));
                 // A catalogue whose Remark is no memo takes 255 characters.
                 Program.RemarkIsMemo = false;
-                File.SetLastWriteTime(a, DateTime.Now.AddMinutes(2));
+                File.SetLastWriteTime(a, File.GetLastWriteTime(a).AddMinutes(2));
                 Assert.Equal(AddUpdateFileReturnResults.Updated, tm.AddUpdateFile(a, "/", 0));
                 Program.RemarkIsMemo = true;
                 tm.Dispose();

@@ -310,11 +310,19 @@ namespace SytaTix.Tests
         public void AutoFillTakesArtistAndTitleFromTheFileNameAndTheGenreComesFromTheList()
         {
             string wma = Wma("Some Band - Some Song.wma");
+            using (TagLib.File file = TagLib.File.Create(wma))
+            {
+                var asf = (TagLib.Asf.Tag)file.GetTag(TagLib.TagTypes.Asf);
+                asf.SetDescriptorString("http://example.org/song", "WM/UserWebURL");
+                asf.SetDescriptorString("Encoder One", "WM/EncodedBy");
+                file.Save();
+            }
             EditTag(new[] { wma }, new[] { 0 }, new Action<Form>[]
             {
                 ed =>
                 {
                     Assert.IsType<frmEditWMA>(ed);
+                    Assert.Equal(new[] { "http://example.org/song", "Encoder One" }, new[] { C(ed, "txtURL").Text, C(ed, "txtEncodedBy").Text });
                     var genre = (ComboBox)C(ed, "cboGenre");
                     Assert.Equal(148, genre.Items.Count);
                     Click(ed, "cmdAutoFill");
@@ -326,6 +334,8 @@ namespace SytaTix.Tests
             {
                 TagLib.Tag t = Read(wma, TagLib.TagTypes.Asf);
                 Assert.Equal(new[] { "Some Song", "Some Band", "Jazz" }, new[] { t.Title, t.FirstPerformer, t.FirstGenre });
+                var asf = (TagLib.Asf.Tag)t;
+                Assert.Equal(new[] { "http://example.org/song", "Encoder One" }, new[] { asf.GetDescriptorString("WM/UserWebURL"), asf.GetDescriptorString("WM/EncodedBy") });
                 Assert.Equal("Some Song", Row(f, wma).Cells["Title"].Value);
             });
         }

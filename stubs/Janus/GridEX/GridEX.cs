@@ -904,10 +904,10 @@ namespace Janus.Windows.GridEX
             {
                 Size d = SystemInformation.DragSize;
                 mDragBox = new Rectangle(e.X - d.Width / 2, e.Y - d.Height / 2, d.Width, d.Height);
-                // Pressing on a row of a multiple selection keeps the selection for dragging it.
+                // Pressing on a row of a multiple selection keeps the selection for dragging it, or for the context menu.
                 if (ModifierKeys == Keys.None && !mDownOnGlyph && r.Selected && SelectedRows.Count > 1)
                 {
-                    mPendingDown = e;
+                    mPendingDown = e.Button == MouseButtons.Right ? null : e;
                     Focus();
                     return;
                 }

@@ -351,6 +351,49 @@ namespace Janus.Windows.UI.CommandBars
     // Turns commands into ToolStrip items; the pairs are kept so state changes can be shown.
     internal static class CommandItems
     {
+        // A menu whose open drop-down still runs a shortcut pressed meanwhile (Mono gives an open menu every key).
+        private class CommandMenuItem : ToolStripMenuItem
+        {
+            protected override ToolStripDropDown CreateDefaultDropDown()
+            {
+                return new ShortcutDropDown { OwnerItem = this };
+            }
+        }
+
+        private class ShortcutDropDown : ToolStripDropDownMenu
+        {
+            protected override bool ProcessCmdKey(ref Message m, Keys keyData)
+            {
+                ToolStripItem root = OwnerItem;
+                while (root.OwnerItem != null)
+                {
+                    root = root.OwnerItem;
+                }
+                ToolStripMenuItem item = Find(root.Owner.Items, keyData);
+                if (item == null)
+                {
+                    return base.ProcessCmdKey(ref m, keyData);
+                }
+                ((ToolStripMenuItem)root).HideDropDown();
+                item.PerformClick();
+                return true;
+            }
+
+            private static ToolStripMenuItem Find(ToolStripItemCollection items, Keys keys)
+            {
+                foreach (ToolStripItem i in items)
+                {
+                    ToolStripMenuItem mi = i as ToolStripMenuItem;
+                    ToolStripMenuItem found = mi == null ? null : mi.ShortcutKeys == keys && mi.Enabled ? mi : mi.HasDropDownItems ? Find(mi.DropDownItems, keys) : null;
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+                return null;
+            }
+        }
+
         public static void Fill(ToolStripItemCollection items, UICommandCollection commands, bool toolbar, CommandStyle style, List<KeyValuePair<ToolStripItem, UICommand>> track)
         {
             foreach (UICommand c in commands.List)
@@ -388,7 +431,7 @@ namespace Janus.Windows.UI.CommandBars
                     }
                     else
                     {
-                        dd = new ToolStripMenuItem();
+                        dd = new CommandMenuItem();
                     }
                     Fill(dd.DropDownItems, sub, false, CommandStyle.Default, track);
                     item = dd;
