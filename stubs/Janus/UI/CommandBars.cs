@@ -374,7 +374,7 @@ namespace Janus.Windows.UI.CommandBars
                 {
                     return base.ProcessCmdKey(ref m, keyData);
                 }
-                ((ToolStripMenuItem)root).HideDropDown();
+                ((ToolStripDropDownItem)root).HideDropDown();
                 item.PerformClick();
                 return true;
             }
@@ -384,7 +384,15 @@ namespace Janus.Windows.UI.CommandBars
                 foreach (ToolStripItem i in items)
                 {
                     ToolStripMenuItem mi = i as ToolStripMenuItem;
-                    ToolStripMenuItem found = mi == null ? null : mi.ShortcutKeys == keys && mi.Enabled ? mi : mi.HasDropDownItems ? Find(mi.DropDownItems, keys) : null;
+                    if (mi == null)
+                    {
+                        continue;
+                    }
+                    if (mi.ShortcutKeys == keys && mi.Enabled)
+                    {
+                        return mi;
+                    }
+                    ToolStripMenuItem found = mi.HasDropDownItems ? Find(mi.DropDownItems, keys) : null;
                     if (found != null)
                     {
                         return found;
