@@ -372,9 +372,8 @@ namespace SytaTix
 
 		public void Play()
 		{
-			if (CanPlay)
+			if (CanPlay && PlayCurrentStream())
 			{
-				PlayCurrentStream();
 				CanPause = true;
 				CanPlay = false;
 				CanStop = true;
@@ -462,10 +461,13 @@ namespace SytaTix
 
         private void waveformGenerateWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A restart happens only after a cancellation, never after a normal finish.
-            if (e.Cancelled && !waveformGenerateWorker.IsBusy)
+            // A path stored while the run was busy starts the next run, also when the run finished
+            // before it saw the cancellation.
+            if (pendingWaveformPath != null && !waveformGenerateWorker.IsBusy)
             {
-                waveformGenerateWorker.RunWorkerAsync(new WaveformGenerationParams(waveformCompressedPointCount, pendingWaveformPath));
+                string path = pendingWaveformPath;
+                pendingWaveformPath = null;
+                waveformGenerateWorker.RunWorkerAsync(new WaveformGenerationParams(waveformCompressedPointCount, path));
             }
         }
 
@@ -965,7 +967,9 @@ namespace SytaTix
 
             if (m_UseMixer || m_Gapless)
             {
-                if(m_QueuedFileHandle != 0)
+                // The queued track takes over only from a playing track (EndTrack); Play after Pause
+                // resumes the current one.
+                if(m_QueuedFileHandle != 0 && IsPlaying)
                 {
                     ClearRepeatRange();
 
@@ -1264,6 +1268,7 @@ namespace SytaTix
                         if (m_CopyDSP.ChannelSampleRate != m_QueuedFileInfo.freq ||
                             m_CopyDSP.ChannelNumChans != m_QueuedFileInfo.chans)
                         {
+                            Bass.BASS_StreamFree(m_QueuedFileHandle);
                             m_QueuedFileHandle = 0;
                             SynchronizedInvoke.BeginInvoke(Program.fMainForm.playerControl1, () =>
                             {

@@ -16,7 +16,8 @@ namespace SytaTix
 		}
 
 		/// <summary>
-		/// Each call resets title, start location and style, so one instance can be reused.
+		/// Each call resets title, start location and style, so one instance can be reused. A
+		/// cancelled dialog gives "".
 		/// </summary>
 		public string browseDialog(string sTitle, IWin32Window OwnerHwnd)
 		{
@@ -24,7 +25,8 @@ namespace SytaTix
 			bDialog.StartLocation = FolderBrowserFolder.MyComputer;
 			bDialog.Style = FolderBrowserStyles.RestrictToDomain;
 
-			bDialog.ShowDialog(OwnerHwnd);
+			if (bDialog.ShowDialog(OwnerHwnd) != DialogResult.OK)
+				return "";
 			return bDialog.DirectoryPath;
 		}  //End browseDialog
 		

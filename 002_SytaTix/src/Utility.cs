@@ -29,9 +29,11 @@ namespace SytaTix
             int wRed = 0;
             int wGreen = 0;
             int wBlue = 0;
-            wRed = (Int32)Math.Abs(((R1 * (cAlpha / 100)) + (rBase * (1 - (cAlpha / 100)))));
-            wGreen = (Int32)Math.Abs((rBlend * (cAlpha / 100)) + (gBase * (1 - (cAlpha / 100))));
-            wBlue = (Int32)Math.Abs((bBlend * (cAlpha / 100)) + (bBase * (1 - (cAlpha / 100))));
+            // cAlpha is a percentage: 0 gives the base colour, 100 or more the blend colour.
+            cAlpha = Math.Min(cAlpha, (byte)100);
+            wRed = (Int32)Math.Abs(((R1 * (cAlpha / 100.0)) + (rBase * (1 - (cAlpha / 100.0)))));
+            wGreen = (Int32)Math.Abs((rBlend * (cAlpha / 100.0)) + (gBase * (1 - (cAlpha / 100.0))));
+            wBlue = (Int32)Math.Abs((bBlend * (cAlpha / 100.0)) + (bBase * (1 - (cAlpha / 100.0))));
 
             // tạo màu mới từ các giá trị RGB phối
             return Color.FromArgb(wRed, wGreen, wBlue);

@@ -152,10 +152,11 @@ namespace SytaTix
 				return "";
 
 			if (value.Length >= 2) {
+				// The mark and the terminator are not part of the text.
 				if ((byte)value.GetValue(0) == 0xfe & (byte)value.GetValue(1) == 0xff) {
-					return new string(Encoding.Unicode.GetChars(value));
+					return Encoding.BigEndianUnicode.GetString(value, 2, value.Length - 2).TrimEnd('\0');
 				} else if ((byte)value.GetValue(0) == 0xff & (byte)value.GetValue(1) == 0xfe) {
-					return new string(Encoding.BigEndianUnicode.GetChars(value));
+					return Encoding.Unicode.GetString(value, 2, value.Length - 2).TrimEnd('\0');
 				} else {
 					tmp = new StringBuilder(value.Length / 2);
 					// Stops at Length - 4 so the trailing two-byte terminator is dropped: 10 bytes

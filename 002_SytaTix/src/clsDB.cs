@@ -235,7 +235,7 @@ namespace SytaTix
                     try
                     {
                         sql = new OleDbCommand();
-                        sql.Connection = Program.DbConn;
+                        sql.Connection = DBConn;
                         sql.CommandText = "Alter table Tracks Alter Column Extension TEXT(5)";
                         sql.ExecuteNonQuery();
                     }
@@ -264,7 +264,7 @@ namespace SytaTix
                     try
                     {
                         sql = new OleDbCommand();
-                        sql.Connection = Program.DbConn;
+                        sql.Connection = DBConn;
                         sql.CommandText = "Alter table Tracks Alter Column MPEG TEXT(50)";
                         sql.ExecuteNonQuery();
                     }

@@ -498,7 +498,7 @@ namespace SytaTix
                     // the description and then the address, so the address is index 2.
                     string[] userDefWebAddress = u.Data.ToStrings(TagLib.StringType.Latin1, 0);
 
-                    if (userDefWebAddress.Length >= 2)
+                    if (userDefWebAddress.Length > 2)
                     {
                         return userDefWebAddress[2];
                     }
@@ -529,6 +529,9 @@ namespace SytaTix
                     u.Data = b;
                     return true;
                 }
+                // With no URL to store, no frame is added.
+                if (string.IsNullOrEmpty(Value))
+                    return true;
                 TagLib.Id3v2.UnknownFrame uf = new TagLib.Id3v2.UnknownFrame((TagLib.ByteVector)TagID);
                 uf.Data = b;
                 Tag.AddFrame(uf);
@@ -826,7 +829,7 @@ namespace SytaTix
         }
 
         /// <summary>
-        /// Creates the extension's tag type when the file had none. MP3/MP2 start with ID3v1 and
+        /// Creates the extension's tag type when the file had none. MP3/MP2/AAC start with ID3v1 and
         /// are promoted to ID3v2 by SetTagsForWrite when needed. Returns false, leaving Tag null,
         /// for other extensions.
         /// </summary>
@@ -843,6 +846,7 @@ namespace SytaTix
             {
                 case "MP2":
                 case "MP3":
+                case "AAC":
                     Tag = file.GetTag(TagLib.TagTypes.Id3v1, true);
                     break;
                 case "OGG":
@@ -859,7 +863,6 @@ namespace SytaTix
                     Tag = file.GetTag(TagLib.TagTypes.Asf, true);
                     break;
                 case "M4A":
-                case "AAC":
                 case "MP4":
                     Tag = file.GetTag(TagLib.TagTypes.Apple, true);
                     break;

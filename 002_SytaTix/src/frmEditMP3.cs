@@ -444,15 +444,15 @@ namespace SytaTix
 		}
 
 		private bool UpdateTags() {
-			// The copying below runs after SetFields. A version the file lacks is then filled from
-			// the version it has, including values just set.
-			SetFields();
+			// The copying below runs before SetFields. A version the file lacks is first filled
+			// from the version it has, and the values just set then replace the copied ones.
 			if (bMulti) {
 				if (chkSaveID3V2.Checked && !ID3.ID3v23Tag.FoundFlag && ID3.ID3v1Tag.FoundFlag)
 					CopyFieldsFrom1to2();
 				if (chkSaveID3V1.Checked && !ID3.ID3v1Tag.FoundFlag && ID3.ID3v23Tag.FoundFlag)
 					CopyFieldsFrom2to1();
 			}
+			SetFields();
 			// Only the versions ticked in the save boxes are written.
 			ID3.ID3v1Tag.WriteFlag = chkSaveID3V1.Checked ;
 			ID3.ID3v23Tag.WriteFlag = chkSaveID3V2.Checked;

@@ -266,8 +266,9 @@ namespace SytaTix
                 }
                 finally
                 {
-                    // Always runs, so the SuspendLayout calls above are balanced even when
+                    // Always runs, so the two SuspendLayout calls above are balanced even when
                     // formatting fails.
+                    GRD.GRD.ResumeLayout(false);
                     GRD.GRD.ResumeLayout();
                     GRD.SetSelectable();
                     GRD.GRD.GroupMode = Janus.Windows.GridEX.GroupMode.Collapsed;

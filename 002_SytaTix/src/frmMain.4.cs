@@ -424,7 +424,7 @@ Repeat:
 				Conn.ConnectionString=modDatabaseHelpers.GetAccessConnectionString(mdb,20);
 				Conn.Open();
 			}
-			catch (System.Exception ex) {Program.ErrMsgBox(ex.Message); return;}
+			catch (System.Exception ex) {Program.ErrMsgBox(ex.Message); Conn.Dispose(); File.Delete(mdb); return;}
 			ShowStatus(Properties.Resources.StatusScanCD, true);
 			frmReadFiles dlgRead= new frmReadFiles();
 			VisualStyleManager1.AddControl(dlgRead, true);

@@ -107,10 +107,11 @@ namespace SytaTix
         /// </summary>
         private void StopAlbumArtFullScreenTimer()
         {
+            // Hidden first, while the feature still counts as enabled, so a shown cover is closed.
+            this.HideAlbumArtFullScreen();
             m_AlbumArtFullScreenEnabled = false;
             m_InAlbumArtDisplay = false;
             this.timer_AlbumArtFullScreen.Enabled = false;
-            this.HideAlbumArtFullScreen();
         }
 
         private void timer_AlbumArtFullScreen_Tick(object sender, EventArgs e)
@@ -172,7 +173,7 @@ namespace SytaTix
                 // A snapshot of the grid becomes the background, so the cover appears laid over
                 // the list.
                 Bitmap b = new Bitmap(this.GRD.Width, this.GRD.Height);
-                this.GRD.DrawToBitmap(b, this.GRD.Bounds);
+                this.GRD.DrawToBitmap(b, new Rectangle(0, 0, this.GRD.Width, this.GRD.Height));
                 this.picAlbumArt.BackgroundImage = b;
             }
 

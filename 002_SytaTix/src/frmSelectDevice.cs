@@ -224,6 +224,16 @@ namespace SytaTix
                     this.txtMediaName.Enabled = false;
                     this.cmdOK.Enabled = true;
                 }
+                else if (DriveInfo.IsRemovableDiskPath(strDrive))
+                {
+                    // A ready removable disk without a volume name: the name typed here is
+                    // written as its label by OK.
+                    this.lblVolumeName.Text = "";
+                    this.txtMediaName.Text = "";
+                    this.lblMediaName.Enabled = true;
+                    this.txtMediaName.Enabled = true;
+                    this.cmdOK.Enabled = true;
+                }
                 else
                 {
                     this.lblVolumeName.Text = Properties.Resources.SelectDeviceNoMedium;

@@ -153,6 +153,7 @@ namespace SytaTix
             myCmd1.Connection = Program.DbConn;
             myCmd1.CommandText = "delete from tracks where ID=" + ID.ToString();
             myCmd1.ExecuteNonQuery();
+            myCmd1.Dispose();
         }
 
         private void Execute()

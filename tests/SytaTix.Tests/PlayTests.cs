@@ -280,6 +280,11 @@ namespace SytaTix.Tests
             {
                 Assert.Equal("Testers - Green,Testers - Red", Playlist(f));
                 Assert.Equal("Testers - Red", Current(f));
+                // A web address in a .pls playlist stays as it is.
+                string pls = Path.Combine(mDir, "radio.pls");
+                File.WriteAllText(pls, "[playlist]\r\nFile1=http://radio.example/live\r\nTitle1=Radio\r\nLength1=-1\r\n");
+                f.playlistControl1.AddFile(pls);
+                Assert.Equal("http://radio.example/live", f.playlistControl1.GRD.Rows[2].Cells[0].Value);
                 f.playlistControl1.Clear();
                 Program.SaveMySetting("LastCompactDatabase", 0);
             });
@@ -327,6 +332,10 @@ namespace SytaTix.Tests
                     pl.AddFile(Path.Combine(mDir, n));
                 pl.PlayFile();
                 Assert.True(Wait(() => queued().EndsWith("02 Green.mp3"), 2), "the next track was not queued");
+                // Play after Pause goes on with the current track, not the queued one.
+                f.playerControl1.Pause();
+                f.playerControl1.Play();
+                Assert.EndsWith("01 Red.mp3", engine.FileTag.Name);
                 pl.GRD.ClearSelection();
                 pl.GRD.Rows[1].Selected = true;
                 pl.GRD.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "Remove").PerformClick();

@@ -28,6 +28,18 @@ namespace SytaTix.Tests
             return Enumerable.Repeat(frame, 20).SelectMany(b => b).ToArray();
         }
 
+        // TagLibSharp would add an ID3v2 tag too: the ID3v1 block is written by hand.
+        private string Mp3V1(string name, string title)
+        {
+            Directory.CreateDirectory(mDir);
+            string mp3 = Path.Combine(mDir, name);
+            byte[] v1 = new byte[128];
+            System.Text.Encoding.ASCII.GetBytes("TAG" + title).CopyTo(v1, 0);
+            v1[127] = 255;
+            File.WriteAllBytes(mp3, Frames().Concat(v1).ToArray());
+            return mp3;
+        }
+
         private string Flac(string name, string title)
         {
             ulong info = (44100UL << 44) | (1UL << 41) | (15UL << 36) | 44100UL;
@@ -245,22 +257,26 @@ namespace SytaTix.Tests
         public void EditTagOnSeveralTracksWritesOnlyTheTickedFieldsToEachFileOfTheFirstKind()
         {
             string[] files = { Mp3("a.mp3", "One"), Flac("b.flac", "Flac"), Mp3("c.mp3", "Two") };
-            EditTag(files, new[] { 0, 1, 2 }, new Action<Form>[]
+            string v1Only = Mp3V1("d.mp3", "Short");
+            const string album = "Greatest Hits of the Seventies and Eighties";
+            EditTag(files.Concat(new[] { v1Only }).ToArray(), new[] { 0, 1, 2, 3 }, new Action<Form>[]
             {
                 ed =>
                 {
                     Assert.IsType<frmEditMP3>(ed);
-                    Assert.StartsWith("2 ", C(ed, "txtPath").Text);
+                    Assert.StartsWith("3 ", C(ed, "txtPath").Text);
                     Assert.False(C(ed, "txtTitle").Enabled);
                     ((CheckBox)C(ed, "chkAlbum")).Checked = true;
-                    Set(ed, "txtAlbum", "Greatest Hits");
+                    Set(ed, "txtAlbum", album);
                     Click(ed, "cmdOK");
                 }
             }, f =>
             {
                 Assert.Equal(new[] { "One", "Flac", "Two" }, files.Select(p => Read(p).Title).ToArray());
-                Assert.Equal(new[] { "Greatest Hits", null, "Greatest Hits" }, files.Select(p => Read(p).Album).ToArray());
-                Assert.Equal("Greatest Hits", Row(f, files[2]).Cells["Album"].Value);
+                Assert.Equal(new[] { album, null, album }, files.Select(p => Read(p).Album).ToArray());
+                Assert.Equal(album, Row(f, files[2]).Cells["Album"].Value);
+                // A file with only the short tag gets the extended one with the full text.
+                Assert.Equal(new[] { "Short", album }, new[] { Read(v1Only, TagLib.TagTypes.Id3v2).Title, Read(v1Only, TagLib.TagTypes.Id3v2).Album });
             });
         }
 
@@ -343,13 +359,7 @@ namespace SytaTix.Tests
         [Fact]
         public void AnId3v1OnlyFileGetsAnId3v2TagOnceAFieldOnlyId3v2HoldsIsFilled()
         {
-            // TagLibSharp would add an ID3v2 tag too: the ID3v1 block is written by hand.
-            Directory.CreateDirectory(mDir);
-            string mp3 = Path.Combine(mDir, "a.mp3");
-            byte[] v1 = new byte[128];
-            System.Text.Encoding.ASCII.GetBytes("TAGShort").CopyTo(v1, 0);
-            v1[127] = 255;
-            File.WriteAllBytes(mp3, Frames().Concat(v1).ToArray());
+            string mp3 = Mp3V1("a.mp3", "Short");
             EditTag(new[] { mp3 }, new[] { 0 }, new Action<Form>[]
             {
                 ed =>

@@ -63,8 +63,8 @@ namespace SytaTix.Playlists
                         InsideEntry = true;
                         var F = ContentFromLine(Line);
                         // A name with no backslash is taken as relative and gets the playlist's
-                        // folder prepended, unless it is rooted (a /path under Mono).
-                        if (F.IndexOf('\\') < 0 && !System.IO.Path.IsPathRooted(F))   // No full path
+                        // folder prepended, unless it is rooted (a /path under Mono) or a web address.
+                        if (F.IndexOf('\\') < 0 && !System.IO.Path.IsPathRooted(F) && F.IndexOf("://") < 0)   // No full path
                             F = sDir + F;
                         dr["File"] = F;
                     }
