@@ -473,7 +473,7 @@ namespace SytaTix
 			base.OnLoad(e);
 		}
 
-		#region KS.VisualStyles.IVisualStyleMenuHandler Members
+		#region Language
 
 		private void ChangeLanguage(string GUILanguage)
 		{

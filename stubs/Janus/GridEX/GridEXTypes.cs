@@ -22,7 +22,7 @@ namespace Janus.Windows.GridEX
         Contains, NotContains, IsEmpty, NotIsEmpty, BeginsWith, NotBeginsWith, EndsWith, NotEndsWith
     }
 
-    // frmMain.4.cs names InheritableBoolean without importing Janus.Windows.UI: constants of that enum.
+    // frmMain.Commands.cs names InheritableBoolean without importing Janus.Windows.UI: constants of that enum.
     public static class InheritableBoolean
     {
         public const Janus.Windows.UI.InheritableBoolean True = Janus.Windows.UI.InheritableBoolean.True;

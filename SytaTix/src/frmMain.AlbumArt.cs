@@ -21,7 +21,7 @@ namespace SytaTix
 {
     public partial class frmMain : KS.VisualStyles.VistaWindow, KS.VisualStyles.IVisualStyleMenuHandler
 	{
-		#region * Members and Ctor
+		#region * Activation and Dispose
 
         /// <summary>
         /// Called when the window is activated.
@@ -100,7 +100,7 @@ namespace SytaTix
 
 		#endregion
 
-        #region * Player
+        #region * Album art full screen
 
         /// <summary>
         /// Turns the cover feature off, clears the display flag and stops the idle count.
