@@ -133,7 +133,7 @@ namespace SytaTix
         /// Takes the engine for the internal player. The engine needs the main form, so this runs from its
         /// OnLoad (and again when the user switches back to the internal player).
         /// </summary>
-        public void InitBaseEngine()
+        public void InitBassEngine()
         {
             if (m_Engine == null)
             {

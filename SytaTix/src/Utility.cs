@@ -11,15 +11,15 @@ namespace SytaTix
     {
         public static Color Fondi(Color BlendColor, Color BaseColor, byte cAlpha)
         {
-            int rBlend = 0;
+            int gBlend = 0;
             int bBlend = 0;
             int rBase = 0;
             int gBase = 0;
             int bBase = 0;
 
             // Tách lấy các giá trị RGB của mỗi màu được chọn
-            byte R1 = BlendColor.R;
-            rBlend = (Int32)(BlendColor.G);
+            byte rBlend = BlendColor.R;
+            gBlend = (Int32)(BlendColor.G);
             bBlend = (Int32)(BlendColor.B);
             rBase = (Int32)(BaseColor.R);
             gBase = (Int32)(BaseColor.G);
@@ -31,8 +31,8 @@ namespace SytaTix
             int wBlue = 0;
             // cAlpha is a percentage: 0 gives the base colour, 100 or more the blend colour.
             cAlpha = Math.Min(cAlpha, (byte)100);
-            wRed = (Int32)Math.Abs(((R1 * (cAlpha / 100.0)) + (rBase * (1 - (cAlpha / 100.0)))));
-            wGreen = (Int32)Math.Abs((rBlend * (cAlpha / 100.0)) + (gBase * (1 - (cAlpha / 100.0))));
+            wRed = (Int32)Math.Abs(((rBlend * (cAlpha / 100.0)) + (rBase * (1 - (cAlpha / 100.0)))));
+            wGreen = (Int32)Math.Abs((gBlend * (cAlpha / 100.0)) + (gBase * (1 - (cAlpha / 100.0))));
             wBlue = (Int32)Math.Abs((bBlend * (cAlpha / 100.0)) + (bBase * (1 - (cAlpha / 100.0))));
 
             // tạo màu mới từ các giá trị RGB phối

@@ -436,8 +436,8 @@ namespace SytaTix
         public string GetTitleFromFilename()
         {
             string FileName = this.FileName;
-            string sExt = Strings.GetFilename(FileName);
-            return Strings.StrLeft(sExt, sExt.Length - Strings.GetExtension(FileName, true).Length).Replace('_', ' ').Replace('+', ' ');
+            string sName = Strings.GetFilename(FileName);
+            return Strings.StrLeft(sName, sName.Length - Strings.GetExtension(FileName, true).Length).Replace('_', ' ').Replace('+', ' ');
         }
 
         private string GetID3SpecialTag(TagLib.Id3v2.Tag Tag, string TagID)
@@ -971,11 +971,11 @@ namespace SytaTix
                     SetID3SpecialTag(id3tag, "TENC", pTagEncodedBy);
                     break;
                 case "TagLib.Asf.Tag":
-                    var ansftag = (TagLib.Asf.Tag)Tag;
-                    SetASFSpecialTag(ansftag, "SubTitle", pTagOpus);
-                    SetASFSpecialTag(ansftag, "UserWebURL", pTagURL);
-                    SetASFSpecialTag(ansftag, "OriginalArtist", pTagOriginalArtist);
-                    SetASFSpecialTag(ansftag, "EncodedBy", pTagEncodedBy);
+                    var asfTag = (TagLib.Asf.Tag)Tag;
+                    SetASFSpecialTag(asfTag, "SubTitle", pTagOpus);
+                    SetASFSpecialTag(asfTag, "UserWebURL", pTagURL);
+                    SetASFSpecialTag(asfTag, "OriginalArtist", pTagOriginalArtist);
+                    SetASFSpecialTag(asfTag, "EncodedBy", pTagEncodedBy);
                     break;
                 case "TagLib.Flac.Metadata":
                     xc = (TagLib.Ogg.XiphComment)file.GetTag(TagLib.TagTypes.Xiph);

@@ -431,13 +431,11 @@ Repeat:
 			dlgRead.DBConn=Conn;
 			dlgRead.Directory=drive;
 			dlgRead.ShowDialog(this);
-			// This local hides the form field of the same name, so cancelling the scan does not
-			// set the field used by other loops.
-			bool bEscPressed=dlgRead.CancelPressed;
+			bool bCancelPressed=dlgRead.CancelPressed;
 			dlgRead.Dispose();
 			dlgRead=null;
 			ShowStatus();
-			if (!bEscPressed) 
+			if (!bCancelPressed) 
 			{
 				frmPrintLabel dlgprn=new frmPrintLabel();
 				VisualStyleManager1.AddControl(dlgprn, true);

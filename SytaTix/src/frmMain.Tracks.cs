@@ -340,7 +340,7 @@ namespace SytaTix
                 }
                 else if ((Program.Project.Player == clsProject.enuPlayers.Internal) && (LastPlayer != Program.Project.Player))
                 {
-                    playerControl1.InitBaseEngine();
+                    playerControl1.InitBassEngine();
                     BassEngine.Instance.Reconnect();
                 }
                 else if (((Program.Project.AudioDevice != strLastAudioDevice) || (Program.Project.AsioChannel != strLastAsioChannel)) || AsioChanged)

@@ -459,7 +459,7 @@ namespace SytaTix
 			this.GRD.GRD.SortKeysChanged += new System.EventHandler(this.GRD_SortKeysChanged);
 			// The player engine is initialised before the player, playlist and equalizer settings
 			// load, and before the default playlist is loaded.
-			this.playerControl1.InitBaseEngine();
+			this.playerControl1.InitBassEngine();
 			this.playerControl1.LoadSettings();
 			this.playlistControl1.LoadSettings();
 			this.equalizerControl1.LoadSettings();
