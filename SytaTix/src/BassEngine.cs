@@ -534,8 +534,7 @@ namespace SytaTix
                 if ((i & 2047) == 0)
                 {
                     // update also midway during the process so we don't see a white waveform for so long
-                    float[] tmpPoints = (float[])waveformCompressedPointsTmp.Clone();
-                    this.WaveformData = tmpPoints;
+                    this.WaveformData = (float[])waveformCompressedPointsTmp.Clone();
                 }
 
                 // After a cancellation the loop breaks but still publishes the partial data and

@@ -456,7 +456,7 @@ namespace SytaTix
         {
             var f = new KS.ErrorHandler.GlobalErrorHandlerForm();
             // The product version is added so reports show which build failed.
-            f.ErrorMessage = DialogTitle + " - " + Application.ProductVersion.ToString() + "\r\n\r\n" + strError;
+            f.ErrorMessage = DialogTitle + " - " + Application.ProductVersion + "\r\n\r\n" + strError;
             f.ShowDialog(fMainForm);
             f.Dispose();
         }

@@ -19,11 +19,11 @@ namespace SytaTix
 
             // Tách lấy các giá trị RGB của mỗi màu được chọn
             byte rBlend = BlendColor.R;
-            gBlend = (Int32)(BlendColor.G);
-            bBlend = (Int32)(BlendColor.B);
-            rBase = (Int32)(BaseColor.R);
-            gBase = (Int32)(BaseColor.G);
-            bBase = (Int32)(BaseColor.B);
+            gBlend = BlendColor.G;
+            bBlend = BlendColor.B;
+            rBase = BaseColor.R;
+            gBase = BaseColor.G;
+            bBase = BaseColor.B;
 
             // Lấy kết quả phối
             int wRed = 0;

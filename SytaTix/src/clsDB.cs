@@ -199,7 +199,7 @@ namespace SytaTix
                 {
                     try
                     {
-                        ((ADODB.Connection)((Catalog)cat).ActiveConnection).Close();
+                        ((ADODB.Connection)cat.ActiveConnection).Close();
                     }
                     catch (Exception)
                     {

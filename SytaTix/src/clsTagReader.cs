@@ -62,8 +62,7 @@ namespace SytaTix
 
                 // Without a header mode, the count decides; 0 after a failed open yields "0
                 // Channels".
-                int c = pAudioChannels;
-                switch (c) {
+                switch (pAudioChannels) {
                     case 1:
                         return "Mono";
                     case 2:

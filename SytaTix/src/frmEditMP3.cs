@@ -272,7 +272,7 @@ namespace SytaTix
 					// Only the first user-defined web address is shown.
 					ID3FrameCollection MultiFrame = ID3.ID3v23Tag.Frames.GetFrames(MultipleInstanceFrameTypes.UserDefinedWebAddress);
 					if (MultiFrame!=null && MultiFrame.Count>0) {
-						Frame = (ID3Frame)MultiFrame[0];
+						Frame = MultiFrame[0];
 						if (Frame!=null)
 							txtURL.Text = ((HundredMilesSoftware.UltraID3Lib.ID3UserDefinedWebAddressFrame)Frame).WebAddress;
 					}
@@ -562,7 +562,7 @@ namespace SytaTix
 					NewFrame = new ID3UserDefinedWebAddressFrame(txtURL.Text.Trim(), "Web page defined by the user");
 					ID3.ID3v23Tag.Frames.Add(NewFrame);
 				} else {
-					ID3Frame Frame = (ID3Frame)MultiFrame[0];
+					ID3Frame Frame = MultiFrame[0];
 					((HundredMilesSoftware.UltraID3Lib.ID3UserDefinedWebAddressFrame)Frame).WebAddress = txtURL.Text.Trim();
 				}
 			}

@@ -242,27 +242,24 @@ namespace SytaTix
 
 		private void EnableControls(object sender, EventArgs e)
 		{
-			checked
+			// With a single file every box stays enabled, whatever the checkboxes say.
+			if (this.pFilename.Length > 1)
 			{
-				// With a single file every box stays enabled, whatever the checkboxes say.
-				if (this.pFilename.Length > 1)
-				{
-					this.txtAlbum.Enabled = this.chkAlbum.Checked;
-					this.txtArtist.Enabled = this.chkArtist.Checked;
-					this.txtComment.Enabled = this.chkComment.Checked;
-					this.txtComposer.Enabled = this.chkComposer.Checked;
-					this.txtConductor.Enabled = this.chkConductor.Checked;
-					this.txtCopyright.Enabled = this.chkCopyright.Checked;
-					this.txtEncodedBy.Enabled = this.chkEncodedBy.Checked;
-					this.cboGenre.Enabled = this.chkGenre.Checked;
-					this.txtOpus.Enabled = this.chkOpus.Checked;
-					this.txtOrchestra.Enabled = this.chkOrchestra.Checked;
-					this.txtOrgArtist.Enabled = this.chkOrgArtist.Checked;
-					this.txtTitle.Enabled = this.chkTitle.Checked;
-					this.txtTrack.Enabled = this.chkTrack.Checked;
-					this.txtURL.Enabled = this.chkURL.Checked;
-					this.txtYear.Enabled = this.chkYear.Checked;
-				}
+				this.txtAlbum.Enabled = this.chkAlbum.Checked;
+				this.txtArtist.Enabled = this.chkArtist.Checked;
+				this.txtComment.Enabled = this.chkComment.Checked;
+				this.txtComposer.Enabled = this.chkComposer.Checked;
+				this.txtConductor.Enabled = this.chkConductor.Checked;
+				this.txtCopyright.Enabled = this.chkCopyright.Checked;
+				this.txtEncodedBy.Enabled = this.chkEncodedBy.Checked;
+				this.cboGenre.Enabled = this.chkGenre.Checked;
+				this.txtOpus.Enabled = this.chkOpus.Checked;
+				this.txtOrchestra.Enabled = this.chkOrchestra.Checked;
+				this.txtOrgArtist.Enabled = this.chkOrgArtist.Checked;
+				this.txtTitle.Enabled = this.chkTitle.Checked;
+				this.txtTrack.Enabled = this.chkTrack.Checked;
+				this.txtURL.Enabled = this.chkURL.Checked;
+				this.txtYear.Enabled = this.chkYear.Checked;
 			}
 		}
 
@@ -293,8 +290,7 @@ namespace SytaTix
 			catch (Exception ex)
 			{
 				Program.ErrMsgBox(string.Format(Properties.Resources.ErrorReadingTags, ex.Message));
-				bool result = false;
-				return result;
+				return false;
 			}
 			this.ID3ParsedOK = true;
 			this.ShowOggTags();
@@ -314,22 +310,18 @@ namespace SytaTix
 			// value of a tag is shown.
 			if (!this.OGG.OtherTags.ContainsKey(Tag))
 			{
-				result = "";
-				return result;
+				return "";
 			}
 			List<string> list = this.OGG.OtherTags[Tag];
-			checked
+			if (list.Count > 0)
 			{
-				if (list.Count > 0)
-				{
-					result = Strings.GetSafeString(list[0]).Trim();
-				}
-				else
-				{
-					result = "";
-				}
-				return result;
+				result = Strings.GetSafeString(list[0]).Trim();
 			}
+			else
+			{
+				result = "";
+			}
+			return result;
 		}
 
 		private bool ShowOggTags()
@@ -463,14 +455,12 @@ namespace SytaTix
 						Program.CursorDefault();
 						this.ProgressBar1.Visible = false;
 						Program.ErrMsgBox(string.Format(Properties.Resources.EditErrorUpdatingTag, oggfile, ex.Message));
-						result = false;
-						return result;
+						return false;
 					}
 					if (!this.UpdateTags())
 					{
 						Program.CursorDefault();
-						result = false;
-						return result;
+						return false;
 					}
 					num++;
 					// Integer percentage of files done, for example 3 files gives 33, 66 and then
@@ -479,8 +469,7 @@ namespace SytaTix
 					this.ProgressBar1.Update();
 				}
 				Program.CursorDefault();
-				result = true;
-				return result;
+				return true;
 			}
 		}
 
@@ -494,8 +483,7 @@ namespace SytaTix
 			catch (Exception ex)
 			{
 				Program.ErrMsgBox(ex.Message);
-				bool result = false;
-				return result;
+				return false;
 			}
 			return true;
 		}
@@ -576,18 +564,15 @@ namespace SytaTix
 				return false;
 			}
 			string text = this.txtYear.Text.Trim();
-			checked
+			// The year may be blank; otherwise it must be exactly four numeric characters. For
+			// example, "" and "1999" pass, while "99" and "19a9" fail.
+			if ((text.Length != 0 && text.Length != 4) || (text.Length > 0 && !Strings.IsNumeric(text)))
 			{
-				// The year may be blank; otherwise it must be exactly four numeric characters. For
-				// example, "" and "1999" pass, while "99" and "19a9" fail.
-				if (((text.Length == 0 || text.Length != 4) && text.Length != 0) || (text.Length > 0 && !Strings.IsNumeric(text)))
-				{
-					Program.ErrMsgBox(Properties.Resources.EditValidateYear);
-					this.txtYear.Focus();
-					return false;
-				}
-				return true;
+				Program.ErrMsgBox(Properties.Resources.EditValidateYear);
+				this.txtYear.Focus();
+				return false;
 			}
+			return true;
 		}
 
 		private void cmdAutoFill_Click(object sender, EventArgs e)

@@ -46,7 +46,7 @@ namespace SytaTix
 			//If the project has been run in the new V6 compatible layout
 			if (m_V6HasRun) {
 				//Then, reload the width from settings (if they exist)
-				PlayerWidth = Program.GetMySetting("PlayerWidth", (int) 430).SafeInt(430);
+				PlayerWidth = Program.GetMySetting("PlayerWidth", 430).SafeInt(430);
 			}
 			//And apply the width
 			uiPanel2.Width = PlayerWidth;

@@ -823,8 +823,7 @@ namespace SytaTix
                 string strExt = e.Row.Cells["Extension"].Value.SafeString();
                 if (HashFileIcons.ContainsKey(strExt))
                 {
-                    int idx = HashFileIcons[strExt];
-                    e.Row.Cells["Icon"].ImageIndex = idx;
+                    e.Row.Cells["Icon"].ImageIndex = HashFileIcons[strExt];
                 }
                 else
                 {

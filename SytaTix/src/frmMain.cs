@@ -501,7 +501,7 @@ namespace SytaTix
 			// Only rescale once the form exists at run time and the vertical factor differs from
 			// 1; a factor of exactly 1 would leave the height unchanged, so the panel limits are
 			// skipped.
-			if (this.Created && !this.DesignMode && factor.Height != (float)1)
+			if (this.Created && !this.DesignMode && factor.Height != 1)
 			{
 				// The waveform panel keeps a fixed height that must follow DPI or font scaling by
 				// hand. Example: a height of 100 with factor 1.25 becomes 125.

@@ -84,8 +84,7 @@ namespace SytaTix
                     {
                         if (d.Name == this.cboDrive.Text && d.IsReady)
                         {
-                            var dt = d.DriveType;
-                            switch (dt)
+                            switch (d.DriveType)
                             {
                                 case DriveType.Fixed:
                                 case DriveType.Removable:
@@ -139,8 +138,7 @@ namespace SytaTix
                     continue;
                 // ---
                 bAdd = false;
-                var dt = d.DriveType;
-                switch (dt)
+                switch (d.DriveType)
                 {
                     case DriveType.Fixed:
                     case DriveType.Removable:

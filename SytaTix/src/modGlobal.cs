@@ -49,13 +49,11 @@ namespace SytaTix
         /// </summary>
         public static object GetMySetting(string ValueKey, object DefaultValue)
         {
-            object functionReturnValue = null;
             KSRegistry r = new KSRegistry();
             r.sectionKey = C_RegistrySectionKey;
             r.valueKey = ValueKey;
             r.defaultValue = DefaultValue;
-            functionReturnValue = r.value;
-            return functionReturnValue;
+            return r.value;
         }
         /// <summary>
         /// Writes through KSRegistry; the assignment to value performs the store, so there is

@@ -81,8 +81,7 @@ namespace SytaTix.Playlists
                         {
                             // Length ends the entry: the row is added here and InsideEntry
                             // cleared, so the blank line that follows adds nothing twice.
-                            var d = ContentFromLine(Line).SafeDouble();
-                            dr["Length"] = d;
+                            dr["Length"] = ContentFromLine(Line).SafeDouble();
                             dtPlaylist.Rows.Add(dr);
                         }
                         InsideEntry = false;
