@@ -150,7 +150,7 @@ namespace SytaTix
                 BASSSync.BASS_SYNC_POS,
                 cueEndPos,
                 repeatSyncProc,
-                new IntPtr(0)
+                IntPtr.Zero
             );
         }
 
@@ -706,7 +706,7 @@ namespace SytaTix
             else
             {
                 Bass.BASS_SetConfig(BASSConfig.BASS_CONFIG_UPDATEPERIOD, 1);
-                bass_init = Bass.BASS_Init(m_DeviceID, m_SampleFrequency, 0, Program.fMainForm.Handle);
+                bass_init = Bass.BASS_Init(m_DeviceID, m_SampleFrequency, BASSInit.BASS_DEVICE_DEFAULT, Program.fMainForm.Handle);
             }
 
 			if (bass_init)

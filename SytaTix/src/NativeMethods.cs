@@ -27,7 +27,7 @@ namespace SytaTix
         {
             // ES_CONTINUOUS is always set so the state holds until the next call instead of acting
             // as a single reset of the idle timers.
-            uint flag = Convert.ToUInt32("0x80000000", 16);
+            uint flag = (uint)ExecutionState.EsContinuous;
             bool bActive = false;
             bool bPlaying = false;
             bool bReadingFiles = false;
@@ -39,12 +39,12 @@ namespace SytaTix
             }
             // ---
             if (Program.Project.DisableSystemSleep && (bPlaying || bReadingFiles))
-                flag |= Convert.ToUInt32("0x00000001", 16);
+                flag |= (uint)ExecutionState.EsSystemRequired;
 
             // The display is kept on only while the main window is active and playing; playing or
             // reading alone keeps just the system awake.
             if (Program.Project.DisableSystemScreensaver && bActive && bPlaying)
-                flag |= Convert.ToUInt32("0x00000002", 16);
+                flag |= (uint)ExecutionState.EsDisplayRequired;
 
             // The call is skipped when the flags are unchanged; the starting value 0 never
             // matches, so the first call always goes through.

@@ -13,7 +13,7 @@ namespace SytaTix
     {
         private string GetDBConnectionString(string Source)
         {
-            return "Provider=" + "Microsoft.ACE.OLEDB.16.0" + ";" + "Data Source=" + Source + ";Persist Security Info=False";
+            return "Provider=" + Program.MDAC_PROVIDER + ";" + "Data Source=" + Source + ";Persist Security Info=False";
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace SytaTix
             {
                 cat = new Catalog();
 
-                cat.Create(string.Format("Provider={0};" + "Data Source={1};" + "Jet OLEDB:Engine Type={2};", "Microsoft.ACE.OLEDB.16.0", FName, 5));
+                cat.Create(string.Format("Provider={0};" + "Data Source={1};" + "Jet OLEDB:Engine Type={2};", Program.MDAC_PROVIDER, FName, Program.MDAC_ENGINE));
 
                 tbl = new Table();
                 tbl.Name = "Tracks";
