@@ -50,13 +50,8 @@ namespace SytaTix
 			// Releases any file already open, so one instance can be reused across files.
 			Close();
 
-			try
-			{
-				this.MetadataEditor.Open(Filename);
-				bFileOpen = true;
-			} catch (Exception) {
-				throw;
-			}
+			this.MetadataEditor.Open(Filename);
+			bFileOpen = true;
 		}
 
 		/// <summary>
@@ -96,7 +91,6 @@ namespace SytaTix
 			IWMHeaderInfo3 WMHeader;
 
 			ushort wSt = 0; // ' Will collapse for the SDK
-			int _BufLen = 0;
 			//' The type of the attribute returned.
 			WMT_ATTR_DATATYPE _Type = 0;
 			byte[] _Value = null;
@@ -139,7 +133,6 @@ namespace SytaTix
 			} catch (Exception excp) {
 				pLastErrorDescription = excp.Message;
 				returnValue = "";
-				;
 			}
 
 			return returnValue;

@@ -315,14 +315,12 @@ namespace SytaTix
 			if (!bActivated) return;
 			if (!ID3ParsedOK) return;
 			bDirty = true;
-			string Path = pFilename[0];
 			ShowID3Tags("V1");
 		}
 		private void radReadID3V2_Click(object sender, System.EventArgs e) {
 			if (!bActivated) return;
 			if (!ID3ParsedOK) return;
 			bDirty = true;
-			string Path = pFilename[0];
 			ShowID3Tags("V2");
 		}
 

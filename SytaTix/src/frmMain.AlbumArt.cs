@@ -42,7 +42,7 @@ namespace SytaTix
 
             // Power options are reapplied on every focus change so the screensaver setting follows
             // whether this window has focus.
-            if(Program.Project.DisableSystemScreensaver == true) { NativeMethods.SetPowerOptions(); }
+            if(Program.Project.DisableSystemScreensaver) { NativeMethods.SetPowerOptions(); }
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace SytaTix
             m_IsActivated = false;
 
             // Reapplied on losing focus as well, the same as on activation.
-            if(Program.Project.DisableSystemScreensaver == true) { NativeMethods.SetPowerOptions(); }
+            if(Program.Project.DisableSystemScreensaver) { NativeMethods.SetPowerOptions(); }
         }
 
 

@@ -52,7 +52,7 @@ namespace SytaTix
                             // The schema reports a maximum length of 0 for a column with no length
                             // limit, which is how Remark is told apart as a memo column rather
                             // than a sized text column.
-                            Program.RemarkIsMemo = (r["CHARACTER_MAXIMUM_LENGTH"].SafeInt() == 0) ? true : false;
+                            Program.RemarkIsMemo = r["CHARACTER_MAXIMUM_LENGTH"].SafeInt() == 0;
                             break;
                         }
                     }

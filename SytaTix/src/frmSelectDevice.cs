@@ -182,8 +182,7 @@ namespace SytaTix
                         cboDrive.SelectedIndex = 0;
                 }
             }
-            catch (Exception ex) {
-                var development = ex.Message;
+            catch (Exception) {
             }
         }
 
