@@ -228,10 +228,10 @@ namespace SytaTix
 		{
 			this.cboGenre.Items.Clear();
 			GenreInfoCollection genreInfoCollection = new GenreInfoCollection();
-			foreach (GenreInfo current in genreInfoCollection)
+			foreach (GenreInfo genre in genreInfoCollection)
 			{
 				// Each entry shows the genre name and carries the genre number as its value.
-				this.cboGenre.Items.Add(current.Name, current.Number);
+				this.cboGenre.Items.Add(genre.Name, genre.Number);
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace SytaTix
 			{
 				return false;
 			}
-			string text = this.pFilename[0];
+			string strFilename = this.pFilename[0];
 			// In multi mode only the first file is read, so the values shown come from that file.
 			this.bMulti = (this.pFilename.Length > 1);
 			if (this.bMulti)
@@ -278,14 +278,14 @@ namespace SytaTix
 			}
 			else
 			{
-				this.txtPath.Text = text;
+				this.txtPath.Text = strFilename;
 			}
 			// Stays false if the tagger cannot be built, and ShowOggTags then refuses to fill the
 			// form.
 			this.ID3ParsedOK = false;
 			try
 			{
-				this.OGG = new OggTagger(text);
+				this.OGG = new OggTagger(strFilename);
 			}
 			catch (Exception ex)
 			{
@@ -373,12 +373,12 @@ namespace SytaTix
 
 		private void txtURL_ButtonClick(object sender, EventArgs e)
 		{
-			string text = Strings.FixURL(this.txtURL.Text.Trim());
-			if (text != "")
+			string strURL = Strings.FixURL(this.txtURL.Text.Trim());
+			if (strURL != "")
 			{
 				try
 				{
-					Process.Start(text);
+					Process.Start(strURL);
 				}
 				catch (Exception ex)
 				{
@@ -438,11 +438,10 @@ namespace SytaTix
 			Program.CursorWait();
 			checked
 			{
-				int num = 0;
-				string[] array = this.pFilename;
-				for (int i = 0; i < array.Length; i++)
+				int iDone = 0;
+				for (int i = 0; i < this.pFilename.Length; i++)
 				{
-					string oggfile = array[i];
+					string oggfile = this.pFilename[i];
 					try
 					{
 						// Each file gets its own tagger. The loop stops at the first file that
@@ -462,10 +461,10 @@ namespace SytaTix
 						Program.CursorDefault();
 						return false;
 					}
-					num++;
+					iDone++;
 					// Integer percentage of files done, for example 3 files gives 33, 66 and then
 					// 100.
-					this.ProgressBar1.Value = num * 100 / this.pFilename.Length;
+					this.ProgressBar1.Value = iDone * 100 / this.pFilename.Length;
 					this.ProgressBar1.Update();
 				}
 				Program.CursorDefault();
@@ -563,10 +562,10 @@ namespace SytaTix
 				this.txtTrack.Focus();
 				return false;
 			}
-			string text = this.txtYear.Text.Trim();
+			string strYear = this.txtYear.Text.Trim();
 			// The year may be blank; otherwise it must be exactly four numeric characters. For
 			// example, "" and "1999" pass, while "99" and "19a9" fail.
-			if ((text.Length != 0 && text.Length != 4) || (text.Length > 0 && !Strings.IsNumeric(text)))
+			if ((strYear.Length != 0 && strYear.Length != 4) || (strYear.Length > 0 && !Strings.IsNumeric(strYear)))
 			{
 				Program.ErrMsgBox(Properties.Resources.EditValidateYear);
 				this.txtYear.Focus();
@@ -586,19 +585,19 @@ namespace SytaTix
 				// Uses the first file's name without its extension.
 				string filename = Strings.GetFilename(this.pFilename[0]);
 				string extension = Strings.GetExtension(filename, true);
-				string text = Strings.StrLeft(filename, filename.Length - extension.Length);
-				// The text is split at the first dash. The code treats 0 as no dash and the result
+				string strBase = Strings.StrLeft(filename, filename.Length - extension.Length);
+				// The name is split at the first dash. The code treats 0 as no dash and the result
 				// as a one-based position. For example, "Artist - Song" gives artist "Artist" and
 				// title "Song", while a name without a dash fills only the title.
-				int num = Strings.InStr(text, "-");
-				if (num == 0)
+				int iPos = Strings.InStr(strBase, "-");
+				if (iPos == 0)
 				{
-					this.txtTitle.Text = text.Trim();
+					this.txtTitle.Text = strBase.Trim();
 				}
 				else
 				{
-					this.txtArtist.Text = Strings.StrLeft(text, num - 1).Trim();
-					this.txtTitle.Text = Strings.StrMid(text, num + 1).Trim();
+					this.txtArtist.Text = Strings.StrLeft(strBase, iPos - 1).Trim();
+					this.txtTitle.Text = Strings.StrMid(strBase, iPos + 1).Trim();
 				}
 			}
 		}
